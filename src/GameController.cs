@@ -1215,7 +1215,7 @@ public class GameController : MonoBehaviour
         // Diamonds from rings are reported once, then reset so a second send does not repeat them.
         if(getDiamond != 0)
         {
-            JALNEDOR.GameHistory.InsertDiamondGet("ダイアモンドリング", 6, getDiamond, SaveData.Diamond);
+            JALNEDOR.GameHistory.InsertDiamondGet("ダイアモンドリング", 6, getDiamond, SaveData.Diamond, 0, string.Empty);
             getDiamond = 0;
         }
     }
@@ -1280,7 +1280,7 @@ public class GameController : MonoBehaviour
             var type = JALNEDOR.GameHistory.VideoType.DiamondRingGenerate;
             JALNEDOR.GameHistory.InsertVideo(
                 JALNEDOR.GameHistory.VideoTitleArray[(int)type - 1],
-                (int)type, 1, 1, 0, 0, 0);
+                (int)type, 1, 1, 0, 0, 0, string.Empty);
         }
         catch
         {

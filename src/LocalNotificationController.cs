@@ -107,7 +107,7 @@ public class LocalNotificationController : MonoBehaviour
         };
 
         string title = AppTitleJP;
-        if (Language.NowLanguage == Language.LanguageType.Japanese)
+        if (Language.NowLanguage == Language.LANGUAGE.Japanese)
         {
             title = AppTitleJP;
         }
@@ -136,7 +136,7 @@ public class LocalNotificationController : MonoBehaviour
 
             string message = string.Empty;
             string title2 = string.Empty;
-            if (Language.NowLanguage == Language.LanguageType.Japanese)
+            if (Language.NowLanguage == Language.LANGUAGE.Japanese)
             {
                 title2 = m.titleJP;
                 message = m.messageJP;

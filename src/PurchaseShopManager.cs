@@ -262,7 +262,7 @@ public class PurchaseShopManager : MonoBehaviour
 
         //ログ追加
         if (getDiamondNum > 0) {
-            JALNEDOR.GameHistory.InsertDiamondGet("課金", 0, getDiamondNum, SaveData.Diamond);
+            JALNEDOR.GameHistory.InsertDiamondGet("課金", 0, getDiamondNum, SaveData.Diamond, 0, string.Empty);
         }
     }
 

@@ -97,7 +97,7 @@ public class RateDialog : MonoBehaviour
         if (IsTitle)
         {
             // Only Japanese gets the JP strings; every other language falls back to the US set.
-            if (Language.NowLanguage == Language.LangType.JAPAN)
+            if (Language.NowLanguage == Language.LANGUAGE.Japanese)
             {
                 titleText.text = TitleTitleStringJP;
                 messageText.text = TitleMessageStringJP;
@@ -112,7 +112,7 @@ public class RateDialog : MonoBehaviour
         }//タイトル以外でのレビューの場合
         else
         {
-            if (Language.NowLanguage == Language.LangType.JAPAN)
+            if (Language.NowLanguage == Language.LANGUAGE.Japanese)
             {
                 titleText.text = TitleStringJP;
                 messageText.text = MessageStringJP;

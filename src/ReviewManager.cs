@@ -79,7 +79,7 @@ public class ReviewManager : MonoBehaviour
         }
 
         //二回目のレビューの起動終わり
-        if (SaveData.SecondAppRateFlg == (int)SaveData.SendCheck.On)
+        if (SaveData.SecondAppRateFlg == (int)FlagName.On)
         {
             return false;
         }
@@ -139,14 +139,14 @@ public class ReviewManager : MonoBehaviour
         }
 
         //2回目の督促が起動しているか
-        if (SaveData.SecondAppRateFlg == (int)SaveData.SendCheck.On)
+        if (SaveData.SecondAppRateFlg == (int)FlagName.On)
         {
             return false;
         }
 
         // Turned on before the dialog appears, so the prompt is shown at most once ever, whatever
         // button the user presses.
-        SaveData.SecondAppRateFlg = (int)SaveData.SendCheck.On;
+        SaveData.SecondAppRateFlg = (int)FlagName.On;
 
         LanguageSet();
         dialog1.gameObject.SetActive(true);
@@ -155,7 +155,7 @@ public class ReviewManager : MonoBehaviour
 
     private void LanguageSet()
     {
-        if (Language.NowLanguage == Language.LangType.JAPAN)
+        if (Language.NowLanguage == Language.LANGUAGE.Japanese)
         {
             secondRateMeesageText.text = secondRateMeesageString;
             secondRateButtonYText.text = secondRateButtonYString;

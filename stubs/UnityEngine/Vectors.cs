@@ -1,0 +1,126 @@
+// Unity エンジンの代役 (stand-in for the Unity engine): Vector2, Vector3, Quaternion
+using System;
+
+namespace UnityEngine
+{
+    /// <summary>
+    /// 2 次元ベクトル
+    /// </summary>
+    [Serializable]
+    public partial struct Vector2
+    {
+        public float x;
+        public float y;
+
+        public Vector2(float x, float y)
+        {
+            this.x = x;
+            this.y = y;
+        }
+
+        public static Vector2 zero { get { return new Vector2(0f, 0f); } }
+        public static Vector2 one { get { return new Vector2(1f, 1f); } }
+
+        public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
+
+        public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
+        public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
+        public static Vector2 operator -(Vector2 a) { return new Vector2(-a.x, -a.y); }
+        public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
+        public static Vector2 operator *(float d, Vector2 a) { return new Vector2(a.x * d, a.y * d); }
+        public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
+        public static bool operator ==(Vector2 a, Vector2 b) { return a.x == b.x && a.y == b.y; }
+        public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
+        public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
+        public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
+
+        public override bool Equals(object other) { return other is Vector2 v && this == v; }
+        public override int GetHashCode() { return HashCode.Combine(x, y); }
+        public override string ToString() { return string.Format("({0:F1}, {1:F1})", x, y); }
+    }
+
+    /// <summary>
+    /// 3 次元ベクトル
+    /// </summary>
+    [Serializable]
+    public partial struct Vector3
+    {
+        public float x;
+        public float y;
+        public float z;
+
+        public Vector3(float x, float y, float z)
+        {
+            this.x = x;
+            this.y = y;
+            this.z = z;
+        }
+
+        public Vector3(float x, float y)
+        {
+            this.x = x;
+            this.y = y;
+            this.z = 0f;
+        }
+
+        public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
+        public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
+        public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
+        public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
+
+        public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
+        public Vector3 normalized
+        {
+            get
+            {
+                float m = magnitude;
+                return m > 1e-5f ? this / m : zero;
+            }
+        }
+
+        public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
+
+        public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
+        public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
+        public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
+        public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
+        public static Vector3 operator *(float d, Vector3 a) { return new Vector3(a.x * d, a.y * d, a.z * d); }
+        public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
+        public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).magnitude < 1e-5f; }
+        public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
+
+        public override bool Equals(object other) { return other is Vector3 v && x == v.x && y == v.y && z == v.z; }
+        public override int GetHashCode() { return HashCode.Combine(x, y, z); }
+        public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z); }
+    }
+
+    /// <summary>
+    /// 回転 (オイラー角で持つ)
+    /// </summary>
+    [Serializable]
+    public partial struct Quaternion
+    {
+        /// <summary>
+        /// オイラー角 (度)
+        /// </summary>
+        internal Vector3 euler;
+
+        public static Quaternion identity { get { return new Quaternion(); } }
+
+        public Vector3 eulerAngles
+        {
+            get { return euler; }
+            set { euler = value; }
+        }
+
+        public static Quaternion Euler(float x, float y, float z)
+        {
+            return new Quaternion { euler = new Vector3(x, y, z) };
+        }
+
+        public static Quaternion Euler(Vector3 e)
+        {
+            return new Quaternion { euler = e };
+        }
+    }
+}

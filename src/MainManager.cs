@@ -242,6 +242,8 @@ public class MainManager : MonoBehaviour
 
         try
         {
+            LastGetTime = DateTime.Parse(nowDate);
+            LastTimeFixCount = 0;
             if (string.IsNullOrEmpty(SaveData.NewPlayDaily))
             {
                 // 初プレイ

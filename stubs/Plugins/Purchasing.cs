@@ -1,5 +1,6 @@
 // Unity IAP の代役 (stand-in for Unity IAP, UnityEngine.Purchasing): ストアはつながるが、支払いは
 // されない。購入はすべて失敗する。テスト自身が StandInStore.Pays = true にしたときだけ支払われる。
+// 本物のストアと同じく、返事は呼んだその場ではなく次のフレームで届く。
 using System;
 using System.Collections.Generic;
 
@@ -38,11 +39,11 @@ namespace UnityEngine.Purchasing
     public static class UnityPurchasing
     {
         /// <summary>
-        /// ストアに接続する。返事はその場で listener に届く。
+        /// ストアに接続する
         /// </summary>
         public static void Initialize(IStoreListener listener)
         {
-            listener.OnInitialized(new StandInStore(listener));
+            StoreReply.Next(() => listener.OnInitialized(new StandInStore(listener)));
         }
     }
 
@@ -76,16 +77,50 @@ namespace UnityEngine.Purchasing
         public void InitiatePurchase(string productId, string payload)
         {
             Product product = WithID(productId);
-            if (Pays)
+            bool pays = Pays;
+            StoreReply.Next(() =>
             {
-                product.transactionID = Guid.NewGuid().ToString();
-                Debug.Log("Store: paid " + productId + " (" + payload + ")");
-                listener.ProcessPurchase(product);
+                if (pays)
+                {
+                    product.transactionID = Guid.NewGuid().ToString();
+                    Debug.Log("Store: paid " + productId + " (" + payload + ")");
+                    listener.ProcessPurchase(product);
+                }
+                else
+                {
+                    Debug.Log("Store: not paid " + productId + " (" + payload + ")");
+                    listener.OnPurchaseFailed(product, "PaymentDeclined");
+                }
+            });
+        }
+    }
+
+    /// <summary>
+    /// ストアの返事を次のフレームで届ける
+    /// </summary>
+    class StoreReply : MonoBehaviour
+    {
+        static StoreReply instance = null;
+        List<Action> replies = new List<Action>();
+
+        public static void Next(Action reply)
+        {
+            if (instance == null)
+            {
+                GameObject go = new GameObject("StoreReply");
+                DontDestroyOnLoad(go);
+                instance = go.AddComponent<StoreReply>();
             }
-            else
+            instance.replies.Add(reply);
+        }
+
+        void Update()
+        {
+            Action[] now = replies.ToArray();
+            replies.Clear();
+            foreach (Action reply in now)
             {
-                Debug.Log("Store: not paid " + productId + " (" + payload + ")");
-                listener.OnPurchaseFailed(product, "PaymentDeclined");
+                reply();
             }
         }
     }

@@ -19,9 +19,14 @@ namespace UnityEngine
         }
 
         public static Vector2 zero { get { return new Vector2(0f, 0f); } }
-        public static Vector2 one { get { return new Vector2(1f, 1f); } }
 
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
+
+        public void Set(float newX, float newY)
+        {
+            x = newX;
+            y = newY;
+        }
 
         public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
         public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
@@ -66,9 +71,16 @@ namespace UnityEngine
         public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
         public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
         public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
-        public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
+        public static Vector3 down { get { return new Vector3(0f, -1f, 0f); } }
 
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
+
+        public void Set(float newX, float newY, float newZ)
+        {
+            x = newX;
+            y = newY;
+            z = newZ;
+        }
         public Vector3 normalized
         {
             get
@@ -79,6 +91,13 @@ namespace UnityEngine
         }
 
         public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
+
+        /// <summary> a から b へ t (0～1 に収める) の割合だけ進んだ点 </summary>
+        public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
+        {
+            t = Math.Clamp(t, 0f, 1f);
+            return a + (b - a) * t;
+        }
 
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
@@ -121,6 +140,17 @@ namespace UnityEngine
         public static Quaternion Euler(Vector3 e)
         {
             return new Quaternion { euler = e };
+        }
+
+        /// <summary>
+        /// forward の向きを向く回転 (ロールは 0 とし、upwards は使わない)
+        /// </summary>
+        public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
+        {
+            const float Deg = 57.29578f;
+            float yaw = (float)Math.Atan2(forward.x, forward.z) * Deg;
+            float pitch = -(float)Math.Atan2(forward.y, Math.Sqrt(forward.x * forward.x + forward.z * forward.z)) * Deg;
+            return Euler(pitch, yaw, 0f);
         }
     }
 }

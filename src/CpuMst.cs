@@ -1,0 +1,21 @@
+/// <summary>
+/// CPUのマスターデータ (id がそのままCPUレベル)
+/// </summary>
+[System.Serializable]
+public class CpuMst
+{
+    public int id;
+    /// <summary>
+    /// CPUが使うラケットのid (ラケットのレベルはCPUレベル)
+    /// </summary>
+    public int racketId;
+
+    /// <summary>
+    /// コンストラクタ
+    /// </summary>
+    public CpuMst(int id, int racketId)
+    {
+        this.id = id;
+        this.racketId = racketId;
+    }
+}

@@ -1,0 +1,31 @@
+/// <summary>
+/// ガチャのマスターデータ
+/// </summary>
+[System.Serializable]
+public class GachaMst
+{
+    public int id;
+    //1回に使うダイヤ (11回は10回分)
+    public int useDiamond;
+    public string gachaNameJp;
+    public string gachaNameEn;
+    public string gachaGuideJp;
+    public string gachaGuideEn;
+    //出るラケットのid
+    public int[] racketIds;
+
+    /// <summary>
+    /// コンストラクタ
+    /// </summary>
+    public GachaMst(int id, int useDiamond, string gachaNameJp, string gachaNameEn,
+        string gachaGuideJp, string gachaGuideEn, int[] racketIds)
+    {
+        this.id = id;
+        this.useDiamond = useDiamond;
+        this.gachaNameJp = gachaNameJp;
+        this.gachaNameEn = gachaNameEn;
+        this.gachaGuideJp = gachaGuideJp;
+        this.gachaGuideEn = gachaGuideEn;
+        this.racketIds = racketIds;
+    }
+}

@@ -1,0 +1,14 @@
+namespace JALNEDOR.Ad
+{
+    /// <summary>
+    /// 広告の状態
+    /// </summary>
+    public enum AdStatus
+    {
+        None,
+        Loading,
+        Loaded,
+        FailedToLoad,
+        Show,
+    }
+}

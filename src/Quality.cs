@@ -1,0 +1,9 @@
+/// <summary>
+/// 画質
+/// </summary>
+public enum Quality
+{
+    High,
+    Normal,
+    Low
+}

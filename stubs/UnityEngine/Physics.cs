@@ -1,0 +1,79 @@
+// Unity エンジンの代役 (stand-in for the Unity engine): Rigidbody, ForceMode, Collider
+namespace UnityEngine
+{
+    /// <summary>
+    /// 力の加え方
+    /// </summary>
+    public enum ForceMode
+    {
+        Force = 0,
+        Impulse = 1,
+        VelocityChange = 2,
+        Acceleration = 5,
+    }
+
+    /// <summary>
+    /// 物理で動く体 (質量 1、ぶつかりはない)。キネマティックでなければ重力で落ち、速度で transform を動かす。
+    /// </summary>
+    public partial class Rigidbody : Component
+    {
+        /// <summary> 重力の加速度 </summary>
+        const float Gravity = -9.81f;
+
+        /// <summary> 角速度の上限 (ラジアン毎秒) </summary>
+        const float MaxAngularVelocity = 7f;
+
+        public Vector3 velocity { get; set; }
+        public Vector3 angularVelocity { get; set; }
+        public bool isKinematic { get; set; }
+        public bool useGravity { get; set; } = true;
+
+        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+        {
+            velocity += Change(force, mode);
+        }
+
+        public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force)
+        {
+            Vector3 w = angularVelocity + Change(torque, mode);
+            angularVelocity = w.magnitude > MaxAngularVelocity ? w.normalized * MaxAngularVelocity : w;
+        }
+
+        /// <summary>
+        /// 力を速度の変化に直す (質量 1)。Force と Acceleration は 1 フレーム分。
+        /// </summary>
+        static Vector3 Change(Vector3 value, ForceMode mode)
+        {
+            return mode == ForceMode.Force || mode == ForceMode.Acceleration ? value * Time.deltaTime : value;
+        }
+
+        /// <summary>
+        /// アクティブな Rigidbody の物理を 1 フレーム分進める。エンジンが毎フレーム Update の前に呼ぶ。
+        /// </summary>
+        internal static void Simulate(float deltaTime)
+        {
+            foreach (Rigidbody body in FindObjectsOfType<Rigidbody>())
+            {
+                if (body.isKinematic)
+                {
+                    continue;
+                }
+                if (body.useGravity)
+                {
+                    body.velocity += new Vector3(0f, Gravity * deltaTime, 0f);
+                }
+                Transform t = body.transform;
+                t.position += body.velocity * deltaTime;
+                t.eulerAngles += body.angularVelocity * (57.29578f * deltaTime);
+            }
+        }
+    }
+
+    /// <summary>
+    /// 当たり判定の形
+    /// </summary>
+    public partial class Collider : Component
+    {
+        public bool enabled { get; set; } = true;
+    }
+}

@@ -1,0 +1,20 @@
+// Unity エンジンの代役 (stand-in for the Unity engine): UnityEngine.Random
+namespace UnityEngine
+{
+    /// <summary>
+    /// 乱数 (実行を繰り返せるよう種は固定)
+    /// </summary>
+    public static partial class Random
+    {
+        static System.Random random = new System.Random(0);
+
+        /// <summary> min 以上 max 未満の整数 </summary>
+        public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
+
+        /// <summary> min 以上 max 以下の小数 </summary>
+        public static float Range(float min, float max) { return min + (max - min) * value; }
+
+        /// <summary> 0 以上 1 以下の小数 </summary>
+        public static float value { get { return (float)random.NextDouble(); } }
+    }
+}

@@ -1,0 +1,63 @@
+// Unity エンジンの代役 (stand-in for the Unity engine): UI の Button, Toggle, Dropdown, InputField
+using System.Collections.Generic;
+using UnityEngine.EventSystems;
+using UnityEngine.Events;
+
+namespace UnityEngine.UI
+{
+    /// <summary>
+    /// 押せるボタン
+    /// </summary>
+    public partial class Button : UIBehaviour
+    {
+        public UnityEvent onClick { get; } = new UnityEvent();
+        public bool interactable { get; set; } = true;
+    }
+
+    /// <summary>
+    /// オンとオフを切り替えるスイッチ
+    /// </summary>
+    public partial class Toggle : UIBehaviour
+    {
+        public bool isOn { get; set; }
+    }
+
+    /// <summary>
+    /// 選択肢から一つを選ぶ部品
+    /// </summary>
+    public partial class Dropdown : UIBehaviour
+    {
+        /// <summary>
+        /// 選択肢一つ分
+        /// </summary>
+        public partial class OptionData
+        {
+            public string text { get; set; }
+
+            public OptionData(string text)
+            {
+                this.text = text;
+            }
+        }
+
+        Text caption;
+
+        public List<OptionData> options { get; set; } = new List<OptionData>();
+        public int value { get; set; }
+
+        /// <summary> 選んだ項目を見せる文字 (シーンで結ばれていなければ子に作る) </summary>
+        public Text captionText
+        {
+            get { return caption != null ? caption : caption = NewChild("Label").AddComponent<Text>(); }
+            set { caption = value; }
+        }
+    }
+
+    /// <summary>
+    /// 文字を入力する欄
+    /// </summary>
+    public partial class InputField : UIBehaviour
+    {
+        public string text { get; set; } = "";
+    }
+}

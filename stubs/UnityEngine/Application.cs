@@ -30,9 +30,6 @@ namespace UnityEngine
         /// <summary> 今のシーンの名前 </summary>
         public static string loadedLevelName { get { return SceneManager.GetActiveScene().name; } }
 
-        /// <summary> データを残すフォルダ (PlayerPrefs と同じ) </summary>
-        public static string persistentDataPath { get { return PlayerPrefs.DataDirectory; } }
-
         /// <summary> アドレスを開く (代役では書き出して記録する) </summary>
         public static void OpenURL(string url)
         {

@@ -21,7 +21,6 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
 
         /// <summary> ループの音は Stop まで鳴り続ける </summary>
         public bool isPlaying { get; private set; }

@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -55,12 +56,11 @@ namespace UnityEngine
 
         /// <summary>
         /// 1 フレーム進める: 通信の返事を待ち、時間を進め、物理、Start、Update、コルーチン、LateUpdate、
-        /// フレームの終わりの Destroy とシーンの読み込み
+        /// フレームの終わりの Destroy とシーンの読み込み (フレームの外で LoadScene したシーンも、次の Step の終わりに読み込む)
         /// </summary>
         public static void Step()
         {
             WWW.WaitPending();
-            LoadPending();
             Time.Advance();
             Rigidbody.Simulate(Time.deltaTime);
             foreach (MonoBehaviour mb in behaviours.ToArray())
@@ -86,6 +86,7 @@ namespace UnityEngine
             SendAll("LateUpdate");
             DestroyDue();
             LoadPending();
+            DestroyDue();
             Input.EndFrame();
         }
 
@@ -348,9 +349,9 @@ namespace UnityEngine
         /// </summary>
         static void LoadPending()
         {
-            while (loads.Count > 0)
+            // 読み込み中 (Awake など) に頼まれたものは次の機会に回す
+            foreach ((SceneEntry scene, AsyncOperation op) in loads.ToArray())
             {
-                (SceneEntry scene, AsyncOperation op) = loads[0];
                 if (op != null && !op.allowSceneActivation)
                 {
                     op.progress = 0.9f;
@@ -495,7 +496,9 @@ namespace UnityEngine
                 }
                 else if (t.IsClass && t.IsSerializable && IsGameType(t) && depth < 4)
                 {
-                    value = value ?? Activator.CreateInstance(t, true);
+                    // 引数なしのコンストラクタがなければ、コンストラクタを呼ばずに作る
+                    value = value ?? (t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                        ? Activator.CreateInstance(t, true) : RuntimeHelpers.GetUninitializedObject(t));
                     f.SetValue(target, value);
                     Fill(value, filling, holder, depth + 1);
                 }

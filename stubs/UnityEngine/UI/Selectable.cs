@@ -11,7 +11,6 @@ namespace UnityEngine.UI
     public partial class Button : UIBehaviour
     {
         public UnityEvent onClick { get; } = new UnityEvent();
-        public bool interactable { get; set; } = true;
     }
 
     /// <summary>

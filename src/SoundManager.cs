@@ -25,7 +25,7 @@ public static class SoundManager
         public bool Se { get; set; }
     }
 
-    public static readonly MuteSetting Mute = new MuteSetting();
+    public static MuteSetting Mute = new MuteSetting();
 
     private static AudioSource bgmSource;
     private static AudioSource seSource;

@@ -345,23 +345,17 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// 頼まれたシーンを順に読み込む (非同期で allowSceneActivation が false なら、そこで待つ)
+        /// 頼まれたシーンを順に読み込む (読み込み中の Awake などで頼まれたものは次のフレームの終わりに回す)
         /// </summary>
         static void LoadPending()
         {
-            // 読み込み中 (Awake など) に頼まれたものは次の機会に回す
-            foreach ((SceneEntry scene, AsyncOperation op) in loads.ToArray())
+            (SceneEntry scene, AsyncOperation op)[] pending = loads.ToArray();
+            loads.Clear();
+            foreach ((SceneEntry scene, AsyncOperation op) in pending)
             {
-                if (op != null && !op.allowSceneActivation)
-                {
-                    op.progress = 0.9f;
-                    return;
-                }
-                loads.RemoveAt(0);
                 Load(scene);
                 if (op != null)
                 {
-                    op.progress = 1f;
                     op.isDone = true;
                 }
             }

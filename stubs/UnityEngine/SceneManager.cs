@@ -35,7 +35,7 @@ namespace UnityEngine.SceneManagement
         }
 
         /// <summary>
-        /// LoadScene と同じだが、allowSceneActivation が false の間は待ち、終わると AsyncOperation.isDone になる
+        /// LoadScene と同じで、読み込み終わると AsyncOperation.isDone になる
         /// </summary>
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
@@ -57,7 +57,5 @@ namespace UnityEngine
     public partial class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress { get; internal set; }
-        public bool allowSceneActivation { get; set; } = true;
     }
 }

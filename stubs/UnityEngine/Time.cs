@@ -18,7 +18,6 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1f;
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float time { get { return (float)timeD; } }
 
         /// <summary>
         /// 1 フレーム進める

@@ -16,7 +16,6 @@ namespace UnityEngine
 
         public Vector3 localPosition { get; set; }
         public Vector3 localScale { get; set; } = Vector3.one;
-        public Quaternion localRotation { get; set; } = Quaternion.identity;
 
         public Vector3 position
         {
@@ -24,17 +23,13 @@ namespace UnityEngine
             set { localPosition = parentTransform == null ? value : value - parentTransform.position; }
         }
 
-        /// <summary> 回転は親と積まないので localRotation と同じ </summary>
-        public Quaternion rotation
-        {
-            get { return localRotation; }
-            set { localRotation = value; }
-        }
+        /// <summary> 回転 (親と積まないのでローカルの回転と同じ) </summary>
+        public Quaternion rotation { get; set; }
 
         public Vector3 localEulerAngles
         {
-            get { return localRotation.eulerAngles; }
-            set { localRotation = Quaternion.Euler(value); }
+            get { return rotation.eulerAngles; }
+            set { rotation = Quaternion.Euler(value); }
         }
 
         public Vector3 eulerAngles
@@ -68,11 +63,6 @@ namespace UnityEngine
         }
 
         public int childCount { get { return children.Count; } }
-
-        public Transform GetChild(int index)
-        {
-            return children[index];
-        }
 
         public void SetParent(Transform p)
         {

@@ -1,0 +1,64 @@
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+using Object = UnityEngine.Object;
+
+public class RacketSelectTests
+{
+    [Fact]
+    public void StrengthenPaysTheLevelUpCostAndIsRefusedWithoutEnoughCoins()
+    {
+        GameFixture.Start();
+        SceneChange.FadeInOut(SceneName.RacketSelect);
+        GameFixture.Run(2f);
+        RacketMst racket = MstData.RacketMsts[SaveData.SelectRacketNumber];
+        int level = SaveData.GetRacketLevel(racket.id);
+        int coin = SaveData.Coin;
+
+        GameFixture.Click<RacketSelectManager>("RacketStrengthen");
+        GameFixture.Click<StrengthenDialog>("Strengthen");
+        GameFixture.Run(2f);
+
+        Assert.Equal(level + 1, SaveData.GetRacketLevel(racket.id));
+        Assert.Equal(coin - MstData.GetRacketLevelUpCost(level), SaveData.Coin);
+
+        // 1 コイン足りなければ上がらず、払わず、ショップへ買いに行ける
+        int shortCoin = MstData.GetRacketLevelUpCost(level + 1) - 1;
+        SaveData.Coin = shortCoin;
+        GameFixture.Click<StrengthenDialog>("Strengthen");
+        Assert.Equal(level + 1, SaveData.GetRacketLevel(racket.id));
+        Assert.Equal(shortCoin, SaveData.Coin);
+
+        GameFixture.Click<StrengthenDialog>("NotEnoughCoinMove");
+        GameFixture.Run(2f);
+        Assert.Equal(SceneName.Shop.ToString(), SceneManager.GetActiveScene().name);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void EquippedRacketIsTheOneTheMatchUses()
+    {
+        GameFixture.Start();
+        // 4 番目のラケット (スタミナの高いもの) を持っている
+        RacketMst steel = MstData.RacketMsts[3];
+        SaveData.SetRacketLevel(steel.id, 3);
+        SceneChange.FadeInOut(SceneName.FreeBattle);
+        GameFixture.Run(2f);
+        GameFixture.Click<FreeBattleManager>("RacketSelectMove");
+        GameFixture.Run(2f);
+
+        GameFixture.Click<RacketSelectManager>("SelectRacketChange", 3);
+        GameFixture.Click<RacketSelectManager>("RacketSet");
+        GameFixture.Click<RacketSelectManager>("BackMove");
+        GameFixture.Run(2f);
+        Assert.Equal(SceneName.FreeBattle.ToString(), SceneManager.GetActiveScene().name);
+        GameFixture.Click<FreeBattleManager>("BattleStart");
+        GameFixture.Run(2f);
+
+        FieldInfo isPlayer1 = typeof(Racket).GetField("isPlayer1", BindingFlags.Instance | BindingFlags.NonPublic);
+        Racket player = Object.FindObjectsOfType<Racket>().Single(r => (bool)isPlayer1.GetValue(r));
+        Assert.Equal(steel.stamina + steel.riseStamina * 2, player.DefaultStamina, 3);
+    }
+}

@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using SceneChangeEffect;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class StartTests
+{
+    [Fact]
+    public void NewPlayerGetsAnIdAndTheSavedIdLogsInOnTheNextStart()
+    {
+        GameFixture.Start();
+        string id = SaveData.GenerateId;
+        Assert.False(string.IsNullOrEmpty(id));
+        Assert.Equal(id, GameFixture.Server.Stored("User/Register").Count > 0 ? id : null);
+
+        // 再起動: 保存したidでログインし、サーバー時間を受け取る
+        DateTime serverTime = new DateTime(2030, 1, 2, 3, 4, 5);
+        GameFixture.Server.Clock = () => serverTime;
+        int registered = GameFixture.Server.Stored("User/Register").Count;
+        GameFixture.Start(clearSave: false);
+
+        Assert.Equal(id, SaveData.GenerateId);
+        Assert.Equal(registered, GameFixture.Server.Stored("User/Register").Count);
+        Assert.Equal(id, GameFixture.Server.Stored("User/Login").Last()["generate_id"]);
+        bool success;
+        DateTime now = MainManager.Instance.GetNowDateTime(out success);
+        Assert.True(success);
+        Assert.InRange(now, serverTime, serverTime.AddSeconds(5));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void SceneChangeButtonFadesToItsScene()
+    {
+        GameFixture.Start();
+        SceneChangeButton freeBattleButton = GameFixture.Find<SceneChangeButton>();
+
+        freeBattleButton.GetComponent<Button>().onClick.Invoke();
+        GameFixture.Run(0.1f);
+        Assert.Equal(SceneName.Title.ToString(), SceneManager.GetActiveScene().name);
+        GameFixture.Run(1f);
+
+        Assert.Equal(SceneName.FreeBattle.ToString(), SceneManager.GetActiveScene().name);
+        Assert.Null(GameFixture.Find<FadeInOut>());
+    }
+
+    [Fact]
+    public void SettingSwitchesReachSoundAndLanguage()
+    {
+        GameFixture.Start();
+        GameFixture.Run(1f);
+        List<string> played = AudioSource.Played;
+        Assert.Equal("BGM_Title", played.Last());
+
+        // SE を切ると鳴らず、戻すと鳴る
+        GameFixture.Click<SettingManager>("SEChange");
+        SoundManager.PlaySe(SoundName.Se.SE_MedalGet);
+        Assert.DoesNotContain("SE_MedalGet", played);
+        GameFixture.Click<SettingManager>("SEChange");
+        SoundManager.PlaySe(SoundName.Se.SE_MedalGet);
+        Assert.Equal("SE_MedalGet", played.Last());
+
+        // BGM を切ると止まり、戻すとまた鳴る
+        GameFixture.Click<SettingManager>("BGMChange");
+        Assert.True(SoundManager.Mute.Bgm);
+        GameFixture.Click<SettingManager>("BGMChange");
+        Assert.False(SoundManager.Mute.Bgm);
+        Assert.Equal("BGM_Title", played.Last());
+
+        // 言語を切り替えると Localization の文が変わる
+        string before = Localization.GetText("40");
+        GameFixture.Click<SettingManager>("LanguageChange");
+        Assert.NotEqual(before, Localization.GetText("40"));
+        Assert.Equal((int)Language.NowLanguage, SaveData.LanguageKey);
+        GameFixture.Click<SettingManager>("LanguageChange");
+        Assert.Equal(before, Localization.GetText("40"));
+    }
+}

@@ -12,19 +12,19 @@ public class StartTests
     [Fact]
     public void NewPlayerGetsAnIdAndTheSavedIdLogsInOnTheNextStart()
     {
+        int registered = GameFixture.Server.Stored("User/Register").Count;
         GameFixture.Start();
         string id = SaveData.GenerateId;
         Assert.False(string.IsNullOrEmpty(id));
-        Assert.Equal(id, GameFixture.Server.Stored("User/Register").Count > 0 ? id : null);
+        Assert.Equal(registered + 1, GameFixture.Server.Stored("User/Register").Count);
 
         // 再起動: 保存したidでログインし、サーバー時間を受け取る
         DateTime serverTime = new DateTime(2030, 1, 2, 3, 4, 5);
         GameFixture.Server.Clock = () => serverTime;
-        int registered = GameFixture.Server.Stored("User/Register").Count;
         GameFixture.Start(clearSave: false);
 
         Assert.Equal(id, SaveData.GenerateId);
-        Assert.Equal(registered, GameFixture.Server.Stored("User/Register").Count);
+        Assert.Equal(registered + 1, GameFixture.Server.Stored("User/Register").Count);
         Assert.Equal(id, GameFixture.Server.Stored("User/Login").Last()["generate_id"]);
         bool success;
         DateTime now = MainManager.Instance.GetNowDateTime(out success);

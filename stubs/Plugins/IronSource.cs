@@ -94,6 +94,8 @@ public class IronSourcePlacement
 {
 }
 
+// 広告は必ず読み込めて表示できるので、失敗などのイベントは起きない
+#pragma warning disable CS0067
 public static class IronSourceEvents
 {
     public static event Action onInterstitialAdReadyEvent;
@@ -111,6 +113,7 @@ public static class IronSourceEvents
     public static event Action onRewardedVideoAdEndedEvent;
     public static event Action<IronSourcePlacement> onRewardedVideoAdRewardedEvent;
     public static event Action<IronSourceError> onRewardedVideoAdShowFailedEvent;
+#pragma warning restore CS0067
 
     internal static void InterstitialReady()
     {

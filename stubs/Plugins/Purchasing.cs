@@ -14,7 +14,6 @@ namespace UnityEngine.Purchasing
 
     public class Product
     {
-        public string id;
         public ProductMetadata metadata;
         public string transactionID;
     }
@@ -69,7 +68,7 @@ namespace UnityEngine.Purchasing
         {
             if (!products.ContainsKey(productId))
             {
-                products[productId] = new Product { id = productId, metadata = new ProductMetadata { isoCurrencyCode = "JPY" } };
+                products[productId] = new Product { metadata = new ProductMetadata { isoCurrencyCode = "JPY" } };
             }
             return products[productId];
         }

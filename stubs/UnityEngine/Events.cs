@@ -8,6 +8,7 @@ namespace UnityEngine.Events
     /// <summary>
     /// 登録された処理をまとめて呼ぶイベント。シーンファイルがないので、シーンで結ばれた (永続の) 処理はない。
     /// </summary>
+    [System.Serializable]
     public partial class UnityEvent
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();

@@ -1,0 +1,144 @@
+using System.Linq;
+using UnityEngine.Purchasing;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary>
+/// ショップ: ShopManager が動かすガチャ、コインショップ、デイリーセール、ダイヤショップとボーナスセール
+/// </summary>
+public class ShopTests
+{
+    [Fact]
+    public void GachaPaysDiamondsAndRaisesTheDrawnRackets()
+    {
+        GameFixture.Start();
+        GachaMst gacha = MstData.GachaMsts[0];
+        int skills = SkillSum(gacha);
+        SaveData.Diamond = gacha.useDiamond - 1;
+        GoToShop();
+
+        // ダイヤが足りなければ引けない
+        Draw(false);
+        Assert.Equal(gacha.useDiamond - 1, SaveData.Diamond);
+        Assert.Equal(skills, SkillSum(gacha));
+
+        // 引いたラケットはスキルレベルが 1 上がる (持っていなければレベル 1 で手に入る)
+        SaveData.Diamond = gacha.useDiamond * 11;
+        Draw(false);
+        Assert.Equal(gacha.useDiamond * 10, SaveData.Diamond);
+        Assert.Equal(skills + 1, SkillSum(gacha));
+
+        // 11 連は 10 回分のダイヤで 11 本
+        Draw(true);
+        Assert.Equal(0, SaveData.Diamond);
+        Assert.Equal(skills + 12, SkillSum(gacha));
+        Assert.Equal(12, SaveData.GachaAllCount);
+    }
+
+    [Fact]
+    public void CoinShopTradesDiamondsForCoins()
+    {
+        GameFixture.Start();
+        SaveData.Diamond = CoinShopManager.PriceArray[0];
+        int coin = SaveData.Coin;
+        GoToShop();
+        GameFixture.Click<CoinShop>("BuyButton");
+        GameFixture.Click<CoinShopManager>("ConfirmButton");
+        Assert.Equal(0, SaveData.Diamond);
+        Assert.Equal(coin + CoinShopManager.GetArray[0], SaveData.Coin);
+    }
+
+    [Fact]
+    public void DailySaleItemIsBoughtThenSoldOut()
+    {
+        GameFixture.Start();
+        SaveData.Diamond = 5000;
+        GoToShop();
+        int[] item = FirstDailyItem();
+        Assert.Equal(0, item[5]);
+        int diamond = SaveData.Diamond;
+        int coin = SaveData.Coin;
+
+        GameFixture.Click<DailySaleManager>("PurchaseCheck", 0);
+        GameFixture.Click<DailySaleManager>("PurchaseDaily");
+        // id:種類:個数:値段の種類:値段:売り切れ
+        int[] bought = FirstDailyItem();
+        Assert.Equal(1, bought[5]);
+        Assert.Equal(diamond + (item[1] == (int)DailyItemType.Diamond ? item[2] : 0) - (item[3] == 0 ? item[4] : 0), SaveData.Diamond);
+        Assert.Equal(coin + (item[1] == (int)DailyItemType.Coin ? item[2] : 0) - (item[3] == 1 ? item[4] : 0), SaveData.Coin);
+
+        // 同じ日にショップに戻っても売り切れのまま
+        SceneChange.FadeInOut(SceneName.Title);
+        WaitFor(SceneName.Title);
+        GoToShop();
+        Assert.Equal(bought, FirstDailyItem());
+    }
+
+    [Fact]
+    public void UnpaidStoreGrantsNothing()
+    {
+        GameFixture.Start();
+        int diamond = SaveData.Diamond;
+        GoToShop();
+        GameFixture.Click<PurchaseShop>("BuyButton");
+        GameFixture.Run(0.5f);
+        Assert.Equal(diamond, SaveData.Diamond);
+    }
+
+    [Fact]
+    public void PaidStoreGrantsDiamondsAndBonusSale()
+    {
+        GameFixture.Start();
+        int diamond = SaveData.Diamond;
+        GoToShop();
+        StandInStore.Pays = true;
+        try
+        {
+            GameFixture.Click<PurchaseShop>("BuyButton");
+            GameFixture.Run(0.5f);
+            Assert.Equal(diamond + PurchaseShopManager.GetArray[0][0], SaveData.Diamond);
+
+            // ボーナスセール (リザルトコイン 2 倍): まとめ売りがある間は確認してから買う
+            GameFixture.Click<SaleNode>("ItemBuy");
+            GameFixture.Click<SaleManager>("BuyButton");
+            GameFixture.Run(0.5f);
+            Assert.Equal(1, SaveData.ResultCoinTwiceBuy);
+        }
+        finally
+        {
+            StandInStore.Pays = false;
+        }
+    }
+
+    private static void Draw(bool eleven)
+    {
+        GameFixture.Click<GachaNode>("GachaStartCheck", eleven);
+        GameFixture.Click<GachaManager>("GachaStart");
+    }
+
+    private static int SkillSum(GachaMst gacha)
+    {
+        return gacha.racketIds.Sum(id => SaveData.GetRacketSkillLevel(id));
+    }
+
+    private static int[] FirstDailyItem()
+    {
+        return SaveData.DailySaleLineup.Split(',')[0].Split(':').Take(6).Select(int.Parse).ToArray();
+    }
+
+    private static void GoToShop()
+    {
+        SceneChange.FadeInOut(SceneName.Shop);
+        WaitFor(SceneName.Shop);
+    }
+
+    private static void WaitFor(SceneName scene)
+    {
+        for (int frame = 0; frame < 600 && SceneManager.GetActiveScene().name != scene.ToString(); frame++)
+        {
+            UnityEngine.Engine.Step();
+        }
+        Assert.Equal(scene.ToString(), SceneManager.GetActiveScene().name);
+        GameFixture.Run(0.1f);
+    }
+}

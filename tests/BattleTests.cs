@@ -36,11 +36,15 @@ public class BattleTests
         return gameController;
     }
 
+    /// <summary>
+    /// シーンが替わり、その Start が済むまで進める
+    /// </summary>
     internal static void RunUntilScene(SceneName scene)
     {
         for (int frame = 0; frame < 600 && SceneManager.GetActiveScene().name != scene.ToString(); frame++)
             Engine.Step();
         Assert.Equal(scene.ToString(), SceneManager.GetActiveScene().name);
+        GameFixture.Run(0.1f);
     }
 
     /// <summary>
@@ -61,21 +65,19 @@ public class BattleTests
     {
         GameController gameController = StartFreeBattle(0);
         int coinBefore = SaveData.Coin;
-        List<Dictionary<string, string>> rows = GameFixture.Server.Stored("GameHistory/InsertBattleFree");
-        for (int second = 0; second < 300 && rows.Count == 0; second++)
-        {
+        int sent = GameFixture.Server.Stored("GameHistory/InsertBattleFree").Count;
+        for (int second = 0; second < 300 && GameFixture.Server.Stored("GameHistory/InsertBattleFree").Count == sent; second++)
             GameFixture.Run(1f);
-            rows = GameFixture.Server.Stored("GameHistory/InsertBattleFree");
-        }
+        Dictionary<string, string> row = GameFixture.Server.Stored("GameHistory/InsertBattleFree").Skip(sent).Single();
 
         ScoreManager score = GameFixture.Find<ScoreManager>();
         Assert.True(gameController.battleEnd);
         Assert.Equal(1, score.GameEndNumber());
-        Assert.Equal("1", rows.Single()["result"]);
+        Assert.Equal("1", row["result"]);
         // 取った点ごとに (8 + CPUレベル * 0.15) のコイン
         int coin = (8 + (int)(MstData.CpuIdFromMstNumber(0) * 0.15f)) * score.Player1AllPoint();
         Assert.Equal(coinBefore + coin, SaveData.Coin);
-        Assert.Equal(coin.ToString(), rows.Single()["get_coin"]);
+        Assert.Equal(coin.ToString(), row["get_coin"]);
         Assert.Empty(Engine.Exceptions);
     }
 

@@ -19,7 +19,7 @@ public class BoardTests
     {
         Object.FindObjectsOfType<SceneChangeButton>()[1].Change();
         BattleTests.RunUntilScene(SceneName.BattleBoard);
-        GameFixture.Run(0.5f);
+        GameFixture.Run(0.4f);
     }
 
     [Fact]
@@ -44,7 +44,7 @@ public class BoardTests
         Assert.Equal(80 + board.rewardExp, SaveData.BattleBoardPlayerExp);
         Assert.Equal(2, SaveData.BattleBoardPlayerLevel);
         Assert.Equal(coinBefore + board.rewardVolume, SaveData.Coin);
-        Assert.Equal("0", GameFixture.Server.Stored("GameHistory/InsertBattleBoard").Single()["result"]);
+        Assert.Equal("0", GameFixture.Server.Stored("GameHistory/InsertBattleBoard").Last()["result"]);
         Assert.Empty(Engine.Exceptions);
     }
 

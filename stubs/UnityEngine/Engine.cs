@@ -124,6 +124,7 @@ namespace UnityEngine
             activeScene = default(Scene);
             Time.Reset();
             Input.Reset();
+            Screen.SetResolution(1080, 1920, true);
             PlayerPrefs.ResetMemory();
             Exceptions.Clear();
             HasQuit = false;

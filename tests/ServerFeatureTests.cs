@@ -1,0 +1,162 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+/// <summary>
+/// サーバーを通る機能: ログインボーナス、ギフトボックス、汎用設定 (アップデートの案内)、フィードバック
+/// </summary>
+public class ServerFeatureTests
+{
+    [Fact]
+    public void LoginBonusIsPaidOnceADayByTheServerClock()
+    {
+        GameFixture.Start();
+        SaveData.TutorialEnd = 1;
+        DateTime day = new DateTime(2030, 5, 1, 9, 0, 0);
+        GameFixture.Server.Clock = () => day;
+        int before = SaveData.Diamond;
+
+        // 1日目: 起動したタイトルで 1日目の分 (500) が入り、受け取りがサーバーに記録される
+        GameFixture.Start(clearSave: false);
+        GameFixture.Run(0.5f);
+        Assert.Equal(before + 500, SaveData.Diamond);
+        Assert.Equal(1, BonusClaims());
+
+        // 同じ日の夜にもう一度起動しても入らない
+        GameFixture.Server.Clock = () => day.AddHours(14);
+        GameFixture.Start(clearSave: false);
+        GameFixture.Run(0.5f);
+        Assert.Equal(before + 500, SaveData.Diamond);
+        Assert.Equal(1, BonusClaims());
+
+        // サーバーの時計で次の日になると 2日目の分が入る
+        GameFixture.Server.Clock = () => day.AddDays(1);
+        GameFixture.Start(clearSave: false);
+        GameFixture.Run(0.5f);
+        Assert.Equal(before + 1000, SaveData.Diamond);
+        Assert.Equal(2, BonusClaims());
+        Assert.Equal(2, SaveData.ContinuousLoginSub);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void GiftIsClaimedOnceThenListedInTheHistory()
+    {
+        GameFixture.Start();
+        GameFixture.Run(0.5f);
+        int coin = SaveData.Coin;
+        JToken coinGift = GameFixture.Server.Data["presents"].First(p => (int)p["itemId"] == 2);
+
+        // ギフトボックスの行の受け取りボタン
+        GiftIndex row = Rows().Single(r => r.id == (int)coinGift["id"]);
+        row.OnClick();
+        GameFixture.Run(0.1f);
+        Assert.Equal(coin + (int)coinGift["count"], SaveData.Coin);
+
+        // 受信履歴のタブに出て、受け取りボタンは無い
+        GiftWinodw window = GameFixture.Find<GiftWinodw>();
+        window.GetHistory();
+        GameFixture.Run(0.1f);
+        GiftIndex history = Rows().Single();
+        Assert.Equal((string)coinGift["description"], history.textLabel.text);
+        Assert.True(history.getFlag);
+
+        // ギフトのタブに戻ると、もう並ばない
+        window.GetList();
+        GameFixture.Run(0.1f);
+        Assert.DoesNotContain(Rows(), r => r.id == (int)coinGift["id"]);
+        Assert.NotEmpty(Rows());
+        Assert.Equal(coin + (int)coinGift["count"], SaveData.Coin);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void NewerVersionInTheRemoteSettingsOpensTheUpdatePrompt()
+    {
+        // 今のバージョンと同じなら出ない
+        GameFixture.Start();
+        GameFixture.Run(0.5f);
+        Assert.False(UpdateDialog().activeSelf);
+
+        JToken row = GameFixture.Server.Data["general"].First(g => (int)g["id"] == 1);
+        string version = (string)row["string1"];
+        row["string1"] = "1.0.1";
+        try
+        {
+            GameFixture.Start();
+            GameFixture.Run(0.5f);
+            Assert.True(UpdateDialog().activeSelf);
+            string message = (string)row[Language.NowLanguage == Language.LANGUAGE.Japanese ? "string2" : "string3"];
+            Assert.Equal(message, ((Text)Field(GameFixture.Find<MarketInduction>(), "titleSubText")).text);
+
+            GameFixture.Click<MarketInduction>("YesButton");
+            Assert.StartsWith("market://", Application.OpenedUrls.Last());
+        }
+        finally
+        {
+            row["string1"] = version;
+        }
+    }
+
+    [Fact]
+    public void ReviewFeedbackReachesTheServer()
+    {
+        // タイトルの評価の案内は汎用設定の回数目 (3回目) のタイトルで出る
+        GameFixture.Start();
+        SaveData.TutorialEnd = 1;
+        for (int visit = 1; visit <= 3; visit++)
+        {
+            GameFixture.Run(0.5f);
+            Assert.Equal(visit, SaveData.TitleAppRateCount);
+            if (visit < 3)
+            {
+                GameFixture.Start(clearSave: false);
+            }
+        }
+        ReviewManager review = GameFixture.Find<ReviewManager>();
+        Assert.True(((GameObject)Field(review, "dialog1")).activeSelf);
+
+        // 「あんまり」から意見を書いて送る
+        GameFixture.Click<ReviewManager>("Dialognegative1");
+        ((InputField)Field(review, "inputField")).text = "もっと強いCPUがほしい";
+        GameFixture.Click<ReviewManager>("DialogPositive2");
+        GameFixture.Run(0.1f);
+
+        Dictionary<string, string> sent = GameFixture.Server.Stored("FeedBack/Send").Last();
+        Assert.Equal(SaveData.GenerateId, sent["generate_id"]);
+        Assert.Equal("もっと強いCPUがほしい", sent["comment"]);
+        Assert.True(((GameObject)Field(review, "dialog3")).activeSelf);
+    }
+
+    /// <summary>
+    /// この起動のユーザーがログインボーナスを受け取った回数 (サーバーの記録)
+    /// </summary>
+    private static int BonusClaims()
+    {
+        return GameFixture.Server.Stored("UserData/LoginGetSend").Count(f => f["generate_id"] == SaveData.GenerateId);
+    }
+
+    /// <summary>
+    /// ギフトボックスに見えている行 (複製元は隠れている)
+    /// </summary>
+    private static GiftIndex[] Rows()
+    {
+        return Object.FindObjectsOfType<GiftIndex>();
+    }
+
+    private static GameObject UpdateDialog()
+    {
+        return (GameObject)Field(GameFixture.Find<MarketInduction>(), "dialogObject");
+    }
+
+    private static object Field(object target, string name)
+    {
+        return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+    }
+}

@@ -77,6 +77,11 @@ internal static class Program
             {
                 Console.WriteLine("error: " + (e.InnerException ?? e).Message);
             }
+            // ゲームが Application.Quit を呼んだら終わる
+            if (Engine.HasQuit)
+            {
+                return;
+            }
         }
         Engine.Quit();
     }

@@ -34,6 +34,22 @@ public class StartTests
     }
 
     [Fact]
+    public void UnknownIdFailsToLogInAndTheStartStillReachesTitle()
+    {
+        GameFixture.Start();
+        SaveData.GenerateId = "unknown";
+        PlayerPrefs.Save();
+        GameFixture.Start(clearSave: false);
+
+        // サーバーは 404: failure の道を通り、サーバー時間は受け取らない
+        Assert.Equal("unknown", SaveData.GenerateId);
+        bool success;
+        MainManager.Instance.GetNowDateTime(out success);
+        Assert.False(success);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
     public void SceneChangeButtonFadesToItsScene()
     {
         GameFixture.Start();

@@ -1,10 +1,12 @@
 // Unity エンジンの代役 (stand-in for the Unity engine): Resources
 // <実行ファイルのフォルダ>/Resources/<path>.json を読む。ScriptableObject は JsonUtility で埋め、
-// GameObject のプレハブは {"name": "...", "active": true, "components": ["型名", ...], "children": [ ... ]}。
+// GameObject のプレハブは {"name": "...", "active": true, "components": ["型名", ...], "fields": {...}, "children": [ ... ]}。
 // Sprite・AudioClip・Texture などはファイルがなくても、その名前の空のものを返す。
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using Newtonsoft.Json.Linq;
 
 namespace UnityEngine
@@ -39,9 +41,9 @@ namespace UnityEngine
                 }
                 else if (typeof(ScriptableObject).IsAssignableFrom(type))
                 {
-                    asset = File.Exists(file) ? ScriptableObject.CreateInstance(type) : null;
-                    if (asset != null)
+                    if (File.Exists(file))
                     {
+                        asset = (Object)Activator.CreateInstance(type, true);
                         JsonUtility.FromJsonOverwrite(File.ReadAllText(file), asset);
                     }
                 }
@@ -65,7 +67,6 @@ namespace UnityEngine
         {
             List<Component> own = new List<Component>();
             GameObject root = Build(json, own);
-            root.prefab = true;
             foreach (Component c in own)
             {
                 Engine.Fill(c, own, true);
@@ -78,9 +79,33 @@ namespace UnityEngine
             GameObject go = new GameObject((string)json["name"] ?? "GameObject");
             go.prefab = true;
             go.active = (bool?)json["active"] ?? true;
+            List<Component> added = new List<Component>();
             foreach (JToken typeName in json["components"] ?? new JArray())
             {
-                own.Add(go.AddComponent(Engine.FindType((string)typeName)));
+                added.Add(go.AddComponent(Engine.FindType((string)typeName)));
+            }
+            own.AddRange(added);
+            // プレハブファイルが持つリストの参照: {"フィールド名": ["この GameObject の部品の型名", ...]}
+            if (json["fields"] is JObject fields)
+            {
+                foreach (JProperty field in fields.Properties())
+                {
+                    foreach (Component c in added)
+                    {
+                        foreach (FieldInfo f in Engine.Fields(c.GetType()))
+                        {
+                            if (f.Name == field.Name)
+                            {
+                                IList list = (IList)Activator.CreateInstance(f.FieldType);
+                                foreach (JToken typeName in field.Value)
+                                {
+                                    list.Add(added.Find(a => a.GetType() == Engine.FindType((string)typeName)));
+                                }
+                                f.SetValue(c, list);
+                            }
+                        }
+                    }
+                }
             }
             foreach (JToken child in json["children"] ?? new JArray())
             {

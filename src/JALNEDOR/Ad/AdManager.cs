@@ -1,6 +1,3 @@
-using System.Collections.Generic;
-using System.Reflection;
-
 using UnityEngine;
 
 namespace JALNEDOR.Ad
@@ -32,11 +29,7 @@ namespace JALNEDOR.Ad
             AdStatus = AdStatus.Loaded;
 
             // 広告オブジェクト (IronSourceManagerと、広告ビュー・ランチャー・広告イベントを持つ子) はシーンをまたいで残す
-            GameObject adObject = Object.Instantiate(Resources.Load<GameObject>("AdManager"));
-            Object.DontDestroyOnLoad(adObject);
-            foreach (Transform child in adObject.transform) {
-                SetAdView(child.GetComponent<AdLauncher>(), child.GetComponent<AdViewBase>());
-            }
+            Object.DontDestroyOnLoad(Object.Instantiate(Resources.Load<GameObject>("AdManager")));
         }
 
         /// <summary>
@@ -48,18 +41,6 @@ namespace JALNEDOR.Ad
                 return null;
             }
             return _adInformation.adList[spot];
-        }
-
-        /// <summary>
-        /// ランチャーの広告ビュー一覧に広告ビューを入れる
-        /// (プレハブがInspectorで持つ値。プレハブの形式に値を書く欄がないので、ここで入れる)
-        /// </summary>
-        static void SetAdView(AdLauncher launcher, AdViewBase adView)
-        {
-            var adViewList = (List<AdViewBase>)typeof(AdLauncher)
-                .GetField("_adViewList", BindingFlags.NonPublic | BindingFlags.Instance)
-                .GetValue(launcher);
-            adViewList.Add(adView);
         }
     }
 }

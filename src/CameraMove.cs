@@ -8,7 +8,7 @@ public class CameraMove : MonoBehaviour
     [SerializeField] float moveTime = 0.5f; //移動にかける時間
     Vector3 startPos;
     Vector3 toMovePos;
-    float nowTime;
+    float nowTime = float.MaxValue; //最初の MoveStart までは動かさない
 
     /// <summary>
     /// 移動を開始する。centerBackならコート中央(x = 0)へ戻す
@@ -30,6 +30,6 @@ public class CameraMove : MonoBehaviour
         if (nowTime >= moveTime)
             return;
         nowTime += Time.deltaTime;
-        transform.position = Vector3.Lerp(startPos, toMovePos, Mathf.Clamp(nowTime / moveTime, 0f, 1f));
+        transform.position = Vector3.Lerp(startPos, toMovePos, nowTime / moveTime);
     }
 }

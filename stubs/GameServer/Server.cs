@@ -155,8 +155,7 @@ namespace GameServer
         /// </summary>
         private JObject Answer(string endpoint, Dictionary<string, string> form)
         {
-            string generateId;
-            form.TryGetValue("generate_id", out generateId);
+            string generateId = form.GetValueOrDefault("generate_id");
             UserRecord user = null;
             if (generateId != null)
             {
@@ -189,7 +188,7 @@ namespace GameServer
                 case "Present/GetPresent":
                     if (user == null) { return null; }
                     // 知らない id と受け取り済みの id は無視する
-                    foreach (string text in (form.ContainsKey("present_ids") ? form["present_ids"] : string.Empty).Split(','))
+                    foreach (string text in form.GetValueOrDefault("present_ids", string.Empty).Split(','))
                     {
                         int id;
                         if (int.TryParse(text, out id) && !user.ReceivedPresentIds.Contains(id) && Presents().Any(p => (int)p["id"] == id))

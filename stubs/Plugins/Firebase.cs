@@ -1,6 +1,5 @@
 // Firebase SDK の代役 (stand-in for Firebase and Firebase.Analytics): 依存関係はいつも揃っていて、
-// アナリティクスへの送信は記録して表示するだけ。
-using System.Collections.Generic;
+// アナリティクスへの送信は表示するだけ。
 using System.Threading.Tasks;
 using UnityEngine;
 
@@ -32,11 +31,6 @@ namespace Firebase.Analytics
         public const string UserPropertySignUpMethod = "sign_up_method";
         public const string EventLogin = "login";
 
-        /// <summary>
-        /// 送られた内容 (テストが読む)
-        /// </summary>
-        public static readonly List<string> Logged = new List<string>();
-
         public static void SetAnalyticsCollectionEnabled(bool enabled)
         {
             Record("SetAnalyticsCollectionEnabled " + enabled);
@@ -59,7 +53,6 @@ namespace Firebase.Analytics
 
         static void Record(string line)
         {
-            Logged.Add(line);
             Debug.Log("Firebase: " + line);
         }
     }

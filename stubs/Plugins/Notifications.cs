@@ -1,5 +1,5 @@
-// Unity Mobile Notifications の代役 (stand-in for Unity.Notifications.Android): 予約と取り消しを
-// 記録して表示するだけ (テストは Channels, Scheduled, Cancelled を読む)。
+// Unity Mobile Notifications の代役 (stand-in for Unity.Notifications.Android): 予約中の通知を
+// 持って表示するだけ (テストは Scheduled を読む)。
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -30,13 +30,10 @@ namespace Unity.Notifications.Android
 
     public static class AndroidNotificationCenter
     {
-        public static readonly List<AndroidNotificationChannel> Channels = new List<AndroidNotificationChannel>();
         public static readonly List<AndroidNotification> Scheduled = new List<AndroidNotification>();
-        public static readonly List<AndroidNotification> Cancelled = new List<AndroidNotification>();
 
         public static void RegisterNotificationChannel(AndroidNotificationChannel channel)
         {
-            Channels.Add(channel);
             Debug.Log("Notification: channel " + channel.Id);
         }
 
@@ -47,11 +44,10 @@ namespace Unity.Notifications.Android
         }
 
         /// <summary>
-        /// 予約済みの通知はすべて取り消し済みに移る
+        /// 予約済みの通知をすべて取り消す
         /// </summary>
         public static void CancelAllNotifications()
         {
-            Cancelled.AddRange(Scheduled);
             Scheduled.Clear();
             Debug.Log("Notification: all cancelled");
         }

@@ -1,22 +1,16 @@
 // Unity エンジンの代役 (stand-in for the Unity engine): Animator, RuntimeAnimatorController, AnimatorStateInfo
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     /// <summary>
-    /// アニメーションを動かす部品。言われたことを記録し、状態はすぐに終わる。
+    /// アニメーションを動かす部品 (代役では動かさず、状態はすぐに終わる)
     /// </summary>
     public partial class Animator : Behaviour
     {
-        /// <summary> 言われたこと (例: "Play Strengthen Button Animation") の記録 </summary>
-        public readonly List<string> Told = new List<string>();
-
         /// <summary> 動かすアニメーションの一式 </summary>
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 
         public void Play(string stateName, int layer = -1, float normalizedTime = 0f)
         {
-            Told.Add("Play " + stateName);
         }
 
         /// <summary> 今の状態 (すぐ終わるので normalizedTime はいつも 1) </summary>

@@ -54,24 +54,18 @@ namespace UnityEngine
     /// </summary>
     public static partial class SystemInfo
     {
-        static string deviceId;
-
         /// <summary> 端末の ID (データのフォルダごとに一度作って、フォルダの DeviceId.txt に残す) </summary>
         public static string deviceUniqueIdentifier
         {
             get
             {
                 string file = Path.Combine(PlayerPrefs.DataDirectory, "DeviceId.txt");
-                if (deviceId == null || !File.Exists(file))
+                if (!File.Exists(file))
                 {
-                    if (!File.Exists(file))
-                    {
-                        Directory.CreateDirectory(PlayerPrefs.DataDirectory);
-                        File.WriteAllText(file, Guid.NewGuid().ToString("N"));
-                    }
-                    deviceId = File.ReadAllText(file).Trim();
+                    Directory.CreateDirectory(PlayerPrefs.DataDirectory);
+                    File.WriteAllText(file, Guid.NewGuid().ToString("N"));
                 }
-                return deviceId;
+                return File.ReadAllText(file).Trim();
             }
         }
 

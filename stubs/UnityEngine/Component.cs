@@ -13,17 +13,11 @@ namespace UnityEngine
         public GameObject gameObject { get { return owner; } }
         public Transform transform { get { return owner.transform; } }
 
-        public string tag
-        {
-            get { return owner.tag; }
-            set { owner.tag = value; }
-        }
-
         internal override string GetName() { return owner.name; }
         internal override void SetName(string value) { owner.name = value; }
 
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive = false) { return owner.GetComponentInChildren<T>(includeInactive); }
+        public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
     }
 
     /// <summary>

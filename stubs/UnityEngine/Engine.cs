@@ -5,7 +5,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -87,7 +86,6 @@ namespace UnityEngine
             DestroyDue();
             LoadPending();
             DestroyDue();
-            Input.EndFrame();
         }
 
         /// <summary>
@@ -258,10 +256,11 @@ namespace UnityEngine
         /// </summary>
         static void DestroyDue()
         {
+            Predicate<(Object obj, double time)> isDue = d => d.time <= Time.timeD + 1e-6;
             List<(Object obj, double time)> due;
-            while ((due = doomed.FindAll(d => d.time <= Time.timeD + 1e-6)).Count > 0)
+            while ((due = doomed.FindAll(isDue)).Count > 0)
             {
-                doomed.RemoveAll(d => d.time <= Time.timeD + 1e-6);
+                doomed.RemoveAll(isDue);
                 foreach ((Object obj, double time) d in due)
                 {
                     DestroyNow(d.obj);
@@ -424,12 +423,12 @@ namespace UnityEngine
         /// <summary>
         /// Unity が保存するフィールド (public か [SerializeField]、static・readonly・[NonSerialized] でない)
         /// </summary>
-        static bool IsSerialized(FieldInfo f)
+        internal static bool IsSerialized(FieldInfo f)
         {
             return !f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), false));
         }
 
-        static IEnumerable<FieldInfo> Fields(Type type)
+        internal static IEnumerable<FieldInfo> Fields(Type type)
         {
             for (Type t = type; t != null && t != typeof(object) && t != typeof(Object); t = t.BaseType)
             {
@@ -491,9 +490,7 @@ namespace UnityEngine
                 }
                 else if (t.IsClass && t.IsSerializable && IsGameType(t) && depth < 4)
                 {
-                    // 引数なしのコンストラクタがなければ、コンストラクタを呼ばずに作る
-                    value = value ?? (t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
-                        ? Activator.CreateInstance(t, true) : RuntimeHelpers.GetUninitializedObject(t));
+                    value = value ?? JsonUtility.Create(t);
                     f.SetValue(target, value);
                     Fill(value, filling, holder, depth + 1);
                 }
@@ -535,7 +532,7 @@ namespace UnityEngine
             {
                 return null;
             }
-            Object asset = typeof(ScriptableObject).IsAssignableFrom(t) ? ScriptableObject.CreateInstance(t) : (Object)Activator.CreateInstance(t, true);
+            Object asset = (Object)Activator.CreateInstance(t, true);
             asset.name = fieldName;
             return asset;
         }
@@ -577,25 +574,18 @@ namespace UnityEngine
         // ---- Instantiate ----
 
         /// <summary>
-        /// 複製を作る。GameObject か Component なら、その GameObject を子と部品ごと写し (フィールドは Unity が保存するものを
+        /// 複製を作る。GameObject (Component ならその GameObject) を子と部品ごと写し (フィールドは Unity が保存するものを
         /// 浅く写し、写した範囲の中を指す参照は写しに付け替える)、アクティブなら Awake/OnEnable を送る。
         /// </summary>
-        internal static Object Copy(Object original, Transform parent)
+        internal static Object Copy(Object original)
         {
             if (original == null)
             {
                 throw new ArgumentException("The Object you want to instantiate is null.");
             }
-            if (!(original is GameObject) && !(original is Component))
-            {
-                Object clone = (Object)memberwiseClone.Invoke(original, null);
-                clone.name = original.name + "(Clone)";
-                return clone;
-            }
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             GameObject root = CopyTree(source, map);
-            root.held = true;
             root.name = source.name + "(Clone)";
             foreach (KeyValuePair<Object, Object> pair in map)
             {
@@ -604,14 +594,7 @@ namespace UnityEngine
                     CopyFields(pair.Key, pair.Value, map);
                 }
             }
-            if (parent != null)
-            {
-                root.transform.SetParent(parent, false);
-            }
-            else
-            {
-                root.transform.localPosition = source.transform.position;
-            }
+            root.transform.localPosition = source.transform.position;
             root.held = false;
             if (root.activeInHierarchy)
             {

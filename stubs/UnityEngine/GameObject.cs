@@ -130,16 +130,16 @@ namespace UnityEngine
         /// <summary>
         /// 自分と子孫 (深さ優先) のうちアクティブなものから部品を探す
         /// </summary>
-        public T GetComponentInChildren<T>(bool includeInactive = false)
+        public T GetComponentInChildren<T>()
         {
-            T found = includeInactive || activeInHierarchy ? GetComponent<T>() : default(T);
+            T found = activeInHierarchy ? GetComponent<T>() : default(T);
             foreach (Transform child in transform.children)
             {
                 if (found != null)
                 {
                     break;
                 }
-                found = child.gameObject.GetComponentInChildren<T>(includeInactive);
+                found = child.gameObject.GetComponentInChildren<T>();
             }
             return found;
         }

@@ -8,9 +8,6 @@ namespace UnityEngine
     {
         static bool pressed;
 
-        /// <summary> 前のフレームの終わりに押されていたか </summary>
-        static bool wasPressed;
-
         public static Vector3 mousePosition { get; private set; }
 
         /// <summary>
@@ -27,29 +24,10 @@ namespace UnityEngine
             return button == 0 && pressed;
         }
 
-        public static bool GetMouseButtonDown(int button)
-        {
-            return button == 0 && pressed && !wasPressed;
-        }
-
-        public static bool GetMouseButtonUp(int button)
-        {
-            return button == 0 && !pressed && wasPressed;
-        }
-
-        /// <summary>
-        /// フレームの終わりに押していたかを覚える
-        /// </summary>
-        internal static void EndFrame()
-        {
-            wasPressed = pressed;
-        }
-
         internal static void Reset()
         {
             mousePosition = Vector3.zero;
             pressed = false;
-            wasPressed = false;
         }
     }
 }

@@ -22,23 +22,20 @@ namespace UnityEngine
             DateParseHandling = DateParseHandling.None,
         };
 
-        public static string ToJson(object obj) { return ToJson(obj, false); }
-
-        public static string ToJson(object obj, bool prettyPrint)
-        {
-            return obj == null ? "" : JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, settings);
-        }
-
-        public static T FromJson<T>(string json) { return (T)FromJson(json, typeof(T)); }
-
-        public static object FromJson(string json, Type type)
-        {
-            return JsonConvert.DeserializeObject(json, type, settings);
-        }
+        public static T FromJson<T>(string json) { return JsonConvert.DeserializeObject<T>(json, settings); }
 
         public static void FromJsonOverwrite(string json, object objectToOverwrite)
         {
             JsonConvert.PopulateObject(json, objectToOverwrite, settings);
+        }
+
+        /// <summary>
+        /// 型 type のものを作る (引数なしのコンストラクタがなければ、コンストラクタを呼ばずに)
+        /// </summary>
+        internal static object Create(Type type)
+        {
+            ConstructorInfo ctor = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+            return ctor != null ? ctor.Invoke(null) : RuntimeHelpers.GetUninitializedObject(type);
         }
 
         /// <summary>
@@ -48,22 +45,12 @@ namespace UnityEngine
         {
             protected override List<MemberInfo> GetSerializableMembers(Type objectType)
             {
-                // 基底の型のフィールドから順に
-                List<Type> types = new List<Type>();
-                for (Type t = objectType; t != null && t != typeof(object); t = t.BaseType)
-                {
-                    types.Insert(0, t);
-                }
                 List<MemberInfo> members = new List<MemberInfo>();
-                foreach (Type t in types)
+                foreach (FieldInfo f in Engine.Fields(objectType))
                 {
-                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (Engine.IsSerialized(f) && IsSerializableType(f.FieldType))
                     {
-                        if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false))
-                            && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && IsSerializableType(f.FieldType))
-                        {
-                            members.Add(f);
-                        }
+                        members.Add(f);
                     }
                 }
                 return members;
@@ -82,10 +69,7 @@ namespace UnityEngine
                 JsonObjectContract contract = base.CreateObjectContract(objectType);
                 if (!objectType.IsValueType)
                 {
-                    ConstructorInfo ctor = objectType.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-                    contract.DefaultCreator = ctor != null
-                        ? () => ctor.Invoke(null)
-                        : () => RuntimeHelpers.GetUninitializedObject(objectType);
+                    contract.DefaultCreator = () => Create(objectType);
                     contract.DefaultCreatorNonPublic = false;
                 }
                 return contract;

@@ -69,12 +69,7 @@ namespace UnityEngine
         /// </summary>
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)Engine.Copy(original, null);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return (T)Engine.Copy(original, parent);
+            return (T)Engine.Copy(original);
         }
 
         /// <summary>

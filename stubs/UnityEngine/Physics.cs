@@ -26,7 +26,6 @@ namespace UnityEngine
         public Vector3 velocity { get; set; }
         public Vector3 angularVelocity { get; set; }
         public bool isKinematic { get; set; }
-        public bool useGravity { get; set; } = true;
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
@@ -58,10 +57,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                if (body.useGravity)
-                {
-                    body.velocity += new Vector3(0f, Gravity * deltaTime, 0f);
-                }
+                body.velocity += new Vector3(0f, Gravity * deltaTime, 0f);
                 Transform t = body.transform;
                 t.position += body.velocity * deltaTime;
                 t.eulerAngles += body.angularVelocity * (57.29578f * deltaTime);

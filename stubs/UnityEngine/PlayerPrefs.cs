@@ -75,10 +75,6 @@ namespace UnityEngine
             return Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
         }
 
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { Values.Remove(key); }
-        public static void DeleteAll() { Values.Clear(); }
-
         /// <summary>
         /// 値をファイルに書き出す
         /// </summary>

@@ -12,9 +12,6 @@ namespace UnityEngine
         public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
 
         /// <summary> min 以上 max 以下の小数 </summary>
-        public static float Range(float min, float max) { return min + (max - min) * value; }
-
-        /// <summary> 0 以上 1 以下の小数 </summary>
-        public static float value { get { return (float)random.NextDouble(); } }
+        public static float Range(float min, float max) { return min + (max - min) * (float)random.NextDouble(); }
     }
 }

@@ -1,6 +1,4 @@
 // Unity エンジンの代役 (stand-in for the Unity engine): Camera, Renderer, SpriteRenderer, Material, Texture, Sprite, CanvasGroup
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     /// <summary>
@@ -19,8 +17,6 @@ namespace UnityEngine
     {
         [System.NonSerialized] Material ownMaterial;
 
-        public bool enabled { get; set; } = true;
-
         /// <summary> この Renderer だけのマテリアル </summary>
         public Material material
         {
@@ -34,19 +30,14 @@ namespace UnityEngine
     /// </summary>
     public partial class SpriteRenderer : Renderer
     {
-        public Sprite sprite { get; set; }
-        public Color color { get; set; } = Color.white;
     }
 
     /// <summary>
-    /// 描き方と使うテクスチャ
+    /// 描き方と使うテクスチャ (代役では描かないので、テクスチャは持たない)
     /// </summary>
     public partial class Material : Object
     {
-        readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
-
-        public void SetTexture(string propertyName, Texture texture) { textures[propertyName] = texture; }
-        public Texture GetTexture(string propertyName) { return textures.TryGetValue(propertyName, out Texture t) ? t : null; }
+        public void SetTexture(string propertyName, Texture texture) { }
     }
 
     /// <summary>

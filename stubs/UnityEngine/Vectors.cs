@@ -102,11 +102,6 @@ namespace UnityEngine
 
         public Vector3 eulerAngles { get { return euler; } }
 
-        public static Quaternion Euler(float x, float y, float z)
-        {
-            return new Quaternion { euler = new Vector3(x, y, z) };
-        }
-
         public static Quaternion Euler(Vector3 e)
         {
             return new Quaternion { euler = e };
@@ -120,7 +115,7 @@ namespace UnityEngine
             const float Deg = 57.29578f;
             float yaw = (float)Math.Atan2(forward.x, forward.z) * Deg;
             float pitch = -(float)Math.Atan2(forward.y, Math.Sqrt(forward.x * forward.x + forward.z * forward.z)) * Deg;
-            return Euler(pitch, yaw, 0f);
+            return Euler(new Vector3(pitch, yaw, 0f));
         }
     }
 }

@@ -19,10 +19,9 @@ namespace UnityEngine
         static readonly List<WWW> pending = new List<WWW>();
 
         readonly Task task;
-        bool done;
 
         public string url { get; }
-        public bool isDone { get { return done; } }
+        public bool isDone { get; private set; }
 
         /// <summary> 失敗の内容 (成功なら null) </summary>
         public string error { get; private set; }
@@ -73,7 +72,7 @@ namespace UnityEngine
             foreach (WWW www in pending.ToArray())
             {
                 www.task.Wait();
-                www.done = true;
+                www.isDone = true;
             }
             pending.Clear();
         }

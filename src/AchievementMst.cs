@@ -1,7 +1,6 @@
 /// <summary>
 /// 実績のマスターデータ
 /// </summary>
-[System.Serializable]
 public class AchievementMst
 {
     public RewardType rewardType;

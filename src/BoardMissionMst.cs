@@ -1,7 +1,6 @@
 /// <summary>
 /// 対戦ボードのミッションのマスターデータ
 /// </summary>
-[System.Serializable]
 public class BoardMissionMst
 {
     public int id;

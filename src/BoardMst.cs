@@ -1,7 +1,6 @@
 /// <summary>
 /// 対戦ボードのマスターデータ
 /// </summary>
-[System.Serializable]
 public class BoardMst
 {
     public int id;

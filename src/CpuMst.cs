@@ -1,7 +1,6 @@
 /// <summary>
 /// CPUのマスターデータ (id がそのままCPUレベル)
 /// </summary>
-[System.Serializable]
 public class CpuMst
 {
     public int id;

@@ -46,10 +46,7 @@ public class DialogOpenClose : MonoBehaviour
     private IEnumerator CloseRoutine()
     {
         yield return null;
-        while (frameAnimator.GetCurrentAnimatorStateInfo(0).normalizedTime < 1f)
-        {
-            yield return null;
-        }
+        yield return new WaitForAnimation(frameAnimator, 0);
         gameObject.SetActive(false);
     }
 }

@@ -1,7 +1,6 @@
 /// <summary>
 /// フリーバトルの試合時間ごとのマスターデータ (GameTime の並び順)
 /// </summary>
-[System.Serializable]
 public class FreeBattleMst
 {
     //1ゲームの点数

@@ -20,7 +20,7 @@ public class FreeLevelGroupNode : MonoBehaviour
         CpuMst[] cpuMsts = MstData.CpuMsts;
         // 最後のページはCPUの数までで区切る
         int first = groupIndex * perPage;
-        int last = Mathf.Clamp(first + perPage, 0, cpuMsts.Length) - 1;
+        int last = System.Math.Min(first + perPage, cpuMsts.Length) - 1;
         levelText.text = cpuMsts[first].id + "~" + cpuMsts[last].id;
     }
 

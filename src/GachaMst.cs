@@ -1,7 +1,6 @@
 /// <summary>
 /// ガチャのマスターデータ
 /// </summary>
-[System.Serializable]
 public class GachaMst
 {
     public int id;

@@ -1,3 +1,5 @@
+using System;
+
 /// <summary>
 /// マスターデータ
 /// 「MstNumber」は配列の番号、「Id」は各マスターの id
@@ -145,11 +147,7 @@ public static class MstData
     /// </summary>
     public static int CpuMstNumberFromId(int id)
     {
-        for (int i = 0; i < CpuMsts.Length; i++)
-        {
-            if (CpuMsts[i].id == id) return i;
-        }
-        return -1;
+        return Array.FindIndex(CpuMsts, mst => mst.id == id);
     }
 
     /// <summary>
@@ -173,11 +171,7 @@ public static class MstData
     /// </summary>
     public static int RacketMstNumberFromId(int id)
     {
-        for (int i = 0; i < RacketMsts.Length; i++)
-        {
-            if (RacketMsts[i].id == id) return i;
-        }
-        return -1;
+        return Array.FindIndex(RacketMsts, mst => mst.id == id);
     }
 
     /// <summary>
@@ -185,11 +179,7 @@ public static class MstData
     /// </summary>
     public static int SkillMstNumberFromId(int id)
     {
-        for (int i = 0; i < SkillMsts.Length; i++)
-        {
-            if (SkillMsts[i].id == id) return i;
-        }
-        return -1;
+        return Array.FindIndex(SkillMsts, mst => mst.id == id);
     }
 
     /// <summary>
@@ -197,11 +187,7 @@ public static class MstData
     /// </summary>
     public static int GachaMstNumberFromId(int id)
     {
-        for (int i = 0; i < GachaMsts.Length; i++)
-        {
-            if (GachaMsts[i].id == id) return i;
-        }
-        return -1;
+        return Array.FindIndex(GachaMsts, mst => mst.id == id);
     }
 
     /// <summary>
@@ -209,11 +195,7 @@ public static class MstData
     /// </summary>
     public static BoardMst GetBoardMstFromId(int id)
     {
-        for (int i = 0; i < BoardMsts.Length; i++)
-        {
-            if (BoardMsts[i].id == id) return BoardMsts[i];
-        }
-        return null;
+        return Array.Find(BoardMsts, mst => mst.id == id);
     }
 
     /// <summary>
@@ -221,11 +203,7 @@ public static class MstData
     /// </summary>
     public static BoardMissionMst GetBoardMissionMstFromId(int id)
     {
-        for (int i = 0; i < boardMissionMsts.Length; i++)
-        {
-            if (boardMissionMsts[i].id == id) return boardMissionMsts[i];
-        }
-        return null;
+        return Array.Find(boardMissionMsts, mst => mst.id == id);
     }
 
     /// <summary>

@@ -63,6 +63,8 @@ public class Racket : MonoBehaviour
     /// <summary>スタミナが減るとパワーも下がる(最低で半分)</summary>
     float NowPower { get { return (power + skillAddPower) * (0.5f + 0.5f * StaminaRate); } }
     float NowControl { get { return Mathf.Clamp(control + skillAddControl, 0f, 100f); } }
+    /// <summary>狙いのずれの最大。コントロールが低いほどずれる</summary>
+    float AimError { get { return aimErrorMax * (1f - NowControl / 100f); } }
     /// <summary>1秒に動ける距離。スタミナが減ると遅くなる</summary>
     float MoveSpeed { get { return (2.5f + (speed + skillAddSpeed) * 0.04f) * (0.6f + 0.4f * StaminaRate); } }
 
@@ -212,22 +214,15 @@ public class Racket : MonoBehaviour
     public void MoveCheck(Vector3 aimPos, bool move)
     {
         List<Vector3> positionList = shuttle.TrajectoryPrediction.MovePositonList;
-        passingPoint = aimPos;
-        for (int i = 1; i < positionList.Count; i++)
-        {
-            if (positionList[i].z * Side > 0f && positionList[i].y <= hitHeight)
-            {
-                passingPoint = positionList[i];
-                break;
-            }
-        }
+        int passingIndex = positionList.FindIndex(1, position => position.z * Side > 0f && position.y <= hitHeight);
+        passingPoint = passingIndex < 0 ? aimPos : positionList[passingIndex];
 
         if (isPlayer1)
             return;
 
         // CPUはアウトになる打球を見送り、コントロールが低いほど位置を読み違える
         leave = gameController.OutCheck(aimPos);
-        float error = aimErrorMax * (1f - NowControl / 100f);
+        float error = AimError;
         moveTarget = passingPoint + new Vector3(Random.Range(-error, error), 0f, Random.Range(-error, error));
         moveOn = move && !leave;
     }
@@ -250,8 +245,7 @@ public class Racket : MonoBehaviour
         //狙いをコートの内側に戻す
         aim.x += gameController.HorizontalPlusFix(aim.x) + gameController.HorizontalMinusFix(aim.x);
         aim.z += gameController.VerticalPlusFix(aim.z) + gameController.VerticalMinusFix(aim.z);
-        //コントロールが低いほど狙いがずれる
-        float error = aimErrorMax * (1f - NowControl / 100f);
+        float error = AimError;
         aim.x += Random.Range(-error, error);
         aim.z += Random.Range(-error, error);
         //ネットより1以上相手側に落とす

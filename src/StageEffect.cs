@@ -61,10 +61,10 @@ public class StageEffect : MonoBehaviour
     /// </summary>
     public void ServeEffect(bool serveIsRight, bool serverIsPlayer1)
     {
-        // プレイヤーは+z向き、CPUは-z向きなので、右の向きが逆になる
-        float serveX = serveIsRight == serverIsPlayer1 ? serveAreaX : -serveAreaX;
+        // 対角なので右からのサーブは左。プレイヤーは+z向き、CPUは-z向きなので、右の向きが逆になる
+        float areaX = serveIsRight == serverIsPlayer1 ? -serveAreaX : serveAreaX;
         float areaZ = serverIsPlayer1 ? serveAreaZ : -serveAreaZ;
-        serveArea.transform.position = new Vector3(-serveX, 0f, areaZ);
+        serveArea.transform.position = new Vector3(areaX, 0f, areaZ);
         serveArea.SetActive(true);
     }
 }

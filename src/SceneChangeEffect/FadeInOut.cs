@@ -27,13 +27,7 @@ namespace SceneChangeEffect
 
         private IEnumerator Fade(float from, float to)
         {
-            // シーン切り替えはポーズ中 (timeScale 0) にも起きるので、実時間で進める
-            for (float time = 0f; time < fadeTime; time += Time.unscaledDeltaTime)
-            {
-                SetAlpha(from + (to - from) * time / fadeTime);
-                yield return null;
-            }
-            SetAlpha(to);
+            return SceneLoader.Fade(from, to, fadeTime, SetAlpha);
         }
 
         private void SetAlpha(float alpha)

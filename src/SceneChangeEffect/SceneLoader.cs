@@ -50,6 +50,20 @@ namespace SceneChangeEffect
             Load(loadEvent, true, () => SceneManager.LoadSceneAsync(sceneName));
         }
 
+        /// <summary>
+        /// 濃さを fadeTime 秒かけて from から to へ変える (FadeInOut と FadeCanvasGroup の演出)
+        /// </summary>
+        public static IEnumerator Fade(float from, float to, float fadeTime, Action<float> setAlpha)
+        {
+            // シーン切り替えはポーズ中 (timeScale 0) にも起きるので、実時間で進める
+            for (float time = 0f; time < fadeTime; time += Time.unscaledDeltaTime)
+            {
+                setAlpha(from + (to - from) * time / fadeTime);
+                yield return null;
+            }
+            setAlpha(to);
+        }
+
         private static void Load(ISceneLoadEvent loadEvent, bool fadeOut, Func<AsyncOperation> load)
         {
             loadEvent.gameObject.SetActive(true);

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -17,7 +16,7 @@ public class BattleTests
     {
         GameFixture.Start();
         GameFixture.Click<SceneChangeButton>("Change");
-        RunUntilScene(SceneName.FreeBattle);
+        GameFixture.RunUntilScene(SceneName.FreeBattle);
         GameFixture.Click<FreeEnemySelectNode>("CpuSelect");
         Object.FindObjectsOfType<FreeGameTimeNode>()[gameTime].GameTimeSelect();
         GameFixture.Click<FreeBattleManager>("BattleStart");
@@ -29,22 +28,11 @@ public class BattleTests
     /// </summary>
     internal static GameController EnterGame()
     {
-        RunUntilScene(SceneName.Game);
+        GameFixture.RunUntilScene(SceneName.Game);
         GameController gameController = GameFixture.Find<GameController>();
         if (gameController.pause)
             gameController.RingVideoCancel();
         return gameController;
-    }
-
-    /// <summary>
-    /// シーンが替わり、その Start が済むまで進める
-    /// </summary>
-    internal static void RunUntilScene(SceneName scene)
-    {
-        for (int frame = 0; frame < 600 && SceneManager.GetActiveScene().name != scene.ToString(); frame++)
-            Engine.Step();
-        Assert.Equal(scene.ToString(), SceneManager.GetActiveScene().name);
-        GameFixture.Run(0.1f);
     }
 
     /// <summary>

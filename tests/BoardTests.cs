@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -18,7 +17,7 @@ public class BoardTests
     private static void OpenBoardScreen()
     {
         Object.FindObjectsOfType<SceneChangeButton>()[1].Change();
-        BattleTests.RunUntilScene(SceneName.BattleBoard);
+        GameFixture.RunUntilScene(SceneName.BattleBoard);
         GameFixture.Run(0.4f);
     }
 
@@ -84,7 +83,7 @@ public class BoardTests
 
         for (int frame = 0; frame < 60 * 600 && SceneManager.GetActiveScene().name == SceneName.Game.ToString(); frame++)
             BattleTests.StepPressingWhereTheCpuShotComes(gameController);
-        BattleTests.RunUntilScene(SceneName.Title);
+        GameFixture.RunUntilScene(SceneName.Title);
         Assert.Equal(1, SaveData.TutorialEnd);
         Assert.Equal(100, SaveData.TutorialStatusNum);
         Assert.Empty(Engine.Exceptions);
@@ -103,8 +102,7 @@ public class BoardTests
         GameFixture.Run(0.5f);
         Assert.True(gameController.GetPlayTime >= 40f);
         BonusResult bonusResult = GameFixture.Find<BonusResult>();
-        FieldInfo dialog = typeof(BonusResult).GetField("resultDialog", BindingFlags.Instance | BindingFlags.NonPublic);
-        Assert.True(((GameObject)dialog.GetValue(bonusResult)).activeSelf);
+        Assert.True(((GameObject)GameFixture.Field(bonusResult, "resultDialog")).activeSelf);
         string score = GameFixture.Find<BonusModePlayManager>().nowScore.ToString();
         Assert.Contains(Object.FindObjectsOfType<Text>(), text => text.text == score);
         Assert.Empty(Engine.Exceptions);

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using Unity.Notifications.Android;
 using UnityEngine;
 using UnityEngine.UI;
@@ -13,7 +12,7 @@ public class MiscTests
     /// </summary>
     private static string Shown(RecordManager record, string field)
     {
-        return ((Text)typeof(RecordManager).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(record)).text;
+        return ((Text)GameFixture.Field(record, field)).text;
     }
 
     [Fact]

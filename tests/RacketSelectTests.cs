@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -57,8 +56,7 @@ public class RacketSelectTests
         GameFixture.Click<FreeBattleManager>("BattleStart");
         GameFixture.Run(2f);
 
-        FieldInfo isPlayer1 = typeof(Racket).GetField("isPlayer1", BindingFlags.Instance | BindingFlags.NonPublic);
-        Racket player = Object.FindObjectsOfType<Racket>().Single(r => (bool)isPlayer1.GetValue(r));
+        Racket player = Object.FindObjectsOfType<Racket>().Single(r => (bool)GameFixture.Field(r, "isPlayer1"));
         Assert.Equal(steel.stamina + steel.riseStamina * 2, player.DefaultStamina, 3);
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -93,7 +92,7 @@ public class ServerFeatureTests
             GameFixture.Run(0.5f);
             Assert.True(UpdateDialog().activeSelf);
             string message = (string)row[Language.NowLanguage == Language.LANGUAGE.Japanese ? "string2" : "string3"];
-            Assert.Equal(message, ((Text)Field(GameFixture.Find<MarketInduction>(), "titleSubText")).text);
+            Assert.Equal(message, ((Text)GameFixture.Field(GameFixture.Find<MarketInduction>(), "titleSubText")).text);
 
             GameFixture.Click<MarketInduction>("YesButton");
             Assert.StartsWith("market://", Application.OpenedUrls.Last());
@@ -120,18 +119,18 @@ public class ServerFeatureTests
             }
         }
         ReviewManager review = GameFixture.Find<ReviewManager>();
-        Assert.True(((GameObject)Field(review, "dialog1")).activeSelf);
+        Assert.True(((GameObject)GameFixture.Field(review, "dialog1")).activeSelf);
 
         // 「あんまり」から意見を書いて送る
         GameFixture.Click<ReviewManager>("Dialognegative1");
-        ((InputField)Field(review, "inputField")).text = "もっと強いCPUがほしい";
+        ((InputField)GameFixture.Field(review, "inputField")).text = "もっと強いCPUがほしい";
         GameFixture.Click<ReviewManager>("DialogPositive2");
         GameFixture.Run(0.1f);
 
         Dictionary<string, string> sent = GameFixture.Server.Stored("FeedBack/Send").Last();
         Assert.Equal(SaveData.GenerateId, sent["generate_id"]);
         Assert.Equal("もっと強いCPUがほしい", sent["comment"]);
-        Assert.True(((GameObject)Field(review, "dialog3")).activeSelf);
+        Assert.True(((GameObject)GameFixture.Field(review, "dialog3")).activeSelf);
     }
 
     /// <summary>
@@ -152,11 +151,6 @@ public class ServerFeatureTests
 
     private static GameObject UpdateDialog()
     {
-        return (GameObject)Field(GameFixture.Find<MarketInduction>(), "dialogObject");
-    }
-
-    private static object Field(object target, string name)
-    {
-        return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+        return (GameObject)GameFixture.Field(GameFixture.Find<MarketInduction>(), "dialogObject");
     }
 }

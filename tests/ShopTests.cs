@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine.Purchasing;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
@@ -69,7 +68,7 @@ public class ShopTests
 
         // 同じ日にショップに戻っても売り切れのまま
         SceneChange.FadeInOut(SceneName.Title);
-        WaitFor(SceneName.Title);
+        GameFixture.RunUntilScene(SceneName.Title);
         GoToShop();
         Assert.Equal(bought, FirstDailyItem());
     }
@@ -129,16 +128,6 @@ public class ShopTests
     private static void GoToShop()
     {
         SceneChange.FadeInOut(SceneName.Shop);
-        WaitFor(SceneName.Shop);
-    }
-
-    private static void WaitFor(SceneName scene)
-    {
-        for (int frame = 0; frame < 600 && SceneManager.GetActiveScene().name != scene.ToString(); frame++)
-        {
-            UnityEngine.Engine.Step();
-        }
-        Assert.Equal(scene.ToString(), SceneManager.GetActiveScene().name);
-        GameFixture.Run(0.1f);
+        GameFixture.RunUntilScene(SceneName.Shop);
     }
 }

@@ -331,6 +331,7 @@ public class BattleBoardSelectManager : MonoBehaviour
     {
         GameController.BattleTypeSet = GameController.BattleType.Board;
         BoardManager.BoardId = selectBoardMst.id;
+        SaveData.DailyBattleBoardCount++;
         SceneChange.FadeInOut(SceneName.Game);
     }
 }

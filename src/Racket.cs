@@ -12,6 +12,7 @@ public class Racket : MonoBehaviour
     [SerializeField] Shuttle shuttle;
     [SerializeField] RacketSkillAction skillAction;
     [SerializeField] bool isPlayer1;                //プレイヤーのラケットか
+    [SerializeField] Transform racketModel;         //ラケットのモデル(子の Renderer にテクスチャを貼る)
 
     [SerializeField] float hitHeight = 1.5f;        //打つ高さ
     [SerializeField] float reach = 1f;              //打点から届く距離
@@ -100,6 +101,7 @@ public class Racket : MonoBehaviour
         nowStamina = stamina;
 
         skillAction.SkillSet(this, racketMst.skillId, skillLevel);
+        ModelInfomation.Instance.RacketTextureSet(racketModel, racketMst.id);
 
         moveOn = false;
         transform.position = HomePos;

@@ -51,4 +51,13 @@ public class TitleManager : MonoBehaviour
         generalController.GeneralGet(() => reviewManager.RateCheck(0));
         incentiveManager.Initialize();
     }
+
+    /// <summary>
+    /// ボーナスモードを始める
+    /// </summary>
+    public void BonusModeStart()
+    {
+        GameController.BattleTypeSet = GameController.BattleType.BonusMode;
+        SceneChange.FadeInOut(SceneName.Game);
+    }
 }

@@ -44,6 +44,10 @@ public class BoardTests
         Assert.Equal(2, SaveData.BattleBoardPlayerLevel);
         Assert.Equal(coinBefore + board.rewardVolume, SaveData.Coin);
         Assert.Equal("0", GameFixture.Server.Stored("GameHistory/InsertBattleBoard").Last()["result"]);
+        // アプリを閉じると、今日の対戦ボードの回数が日次データで届く
+        Engine.Quit();
+        Engine.Step();
+        Assert.Equal("1", GameFixture.Server.Stored("GameHistory/DailyUserData").Last()["board_battle"]);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -93,8 +97,7 @@ public class BoardTests
     public void BonusRoundEndsOnTimeAndShowsItsScore()
     {
         GameFixture.Start();
-        GameController.BattleTypeSet = GameController.BattleType.BonusMode;
-        SceneManager.LoadScene(SceneName.Game.ToString());
+        GameFixture.Click<TitleManager>("BonusModeStart");
         GameController gameController = BattleTests.EnterGame();
 
         for (int frame = 0; frame < 60 * 90 && !gameController.battleEnd; frame++)
@@ -103,8 +106,9 @@ public class BoardTests
         Assert.True(gameController.GetPlayTime >= 40f);
         BonusResult bonusResult = GameFixture.Find<BonusResult>();
         Assert.True(((GameObject)GameFixture.Field(bonusResult, "resultDialog")).activeSelf);
-        string score = GameFixture.Find<BonusModePlayManager>().nowScore.ToString();
-        Assert.Contains(Object.FindObjectsOfType<Text>(), text => text.text == score);
+        int score = GameFixture.Find<BonusModePlayManager>().nowScore;
+        Assert.True(score > 0);
+        Assert.Contains(Object.FindObjectsOfType<Text>(), text => text.text == score.ToString());
         Assert.Empty(Engine.Exceptions);
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -58,5 +59,8 @@ public class RacketSelectTests
 
         Racket player = Object.FindObjectsOfType<Racket>().Single(r => (bool)GameFixture.Field(r, "isPlayer1"));
         Assert.Equal(steel.stamina + steel.riseStamina * 2, player.DefaultStamina, 3);
+        // モデルにはそのラケットのテクスチャが貼られる
+        Renderer mesh = ((Transform)GameFixture.Field(player, "racketModel")).GetComponentInChildren<Renderer>();
+        Assert.Equal("RacketTexture" + steel.id, ((Dictionary<string, Texture>)GameFixture.Field(mesh.material, "textures"))["_MainTex"].name);
     }
 }

@@ -122,6 +122,7 @@ namespace UnityEngine
             activeScene = default(Scene);
             Time.Reset();
             Input.Reset();
+            Random.Reset();
             Screen.SetResolution(1080, 1920, true);
             PlayerPrefs.ResetMemory();
             Exceptions.Clear();

@@ -8,6 +8,9 @@ namespace UnityEngine
     {
         static System.Random random = new System.Random(0);
 
+        /// <summary> 種を初めに戻す (Engine.Reset) </summary>
+        internal static void Reset() { random = new System.Random(0); }
+
         /// <summary> min 以上 max 未満の整数 </summary>
         public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
 

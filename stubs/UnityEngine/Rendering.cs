@@ -33,11 +33,13 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// 描き方と使うテクスチャ (代役では描かないので、テクスチャは持たない)
+    /// 描き方と使うテクスチャ (代役では描かないので、テクスチャを名前ごとに覚えるだけ)
     /// </summary>
     public partial class Material : Object
     {
-        public void SetTexture(string propertyName, Texture texture) { }
+        [System.NonSerialized] System.Collections.Generic.Dictionary<string, Texture> textures = new System.Collections.Generic.Dictionary<string, Texture>();
+
+        public void SetTexture(string propertyName, Texture texture) { textures[propertyName] = texture; }
     }
 
     /// <summary>

@@ -80,4 +80,35 @@ public class MiscTests
         Assert.Contains("Gmail    : player.one@gmail.com", body);
         Assert.Contains("UserID   : " + SaveData.GenerateId, body);
     }
+
+    [Fact]
+    public void QualityChangeLowersTheResolutionOnlyInTheGameSceneBelowHigh()
+    {
+        GameFixture.Start();
+        // 端末の大きさはタイトルで覚える
+        QualityManager.QualityChange();
+        int width = Screen.width;
+        int height = Screen.height;
+        QualityManager.NowQuality = Quality.Normal;
+        GameFixture.Click<SceneChangeButton>("Change");
+        GameFixture.RunUntilScene(SceneName.FreeBattle);
+        GameFixture.Click<FreeBattleManager>("BattleStart");
+        BattleTests.EnterGame();
+
+        // 試合では縦横比を保って縦 1024 まで下げ、High なら元の大きさ
+        QualityManager.QualityChange();
+        Assert.Equal((width * 1024 / height, 1024), (Screen.width, Screen.height));
+        QualityManager.NowQuality = Quality.High;
+        QualityManager.QualityChange();
+        Assert.Equal((width, height), (Screen.width, Screen.height));
+
+        // ほかの画面では Low でも元の大きさに戻す
+        QualityManager.NowQuality = Quality.Low;
+        QualityManager.QualityChange();
+        SceneChange.FadeInOut(SceneName.RacketSelect);
+        GameFixture.RunUntilScene(SceneName.RacketSelect);
+        Assert.Equal(1024, Screen.height);
+        QualityManager.QualityChange();
+        Assert.Equal((width, height), (Screen.width, Screen.height));
+    }
 }

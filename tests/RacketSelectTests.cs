@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -58,5 +59,29 @@ public class RacketSelectTests
 
         Racket player = Object.FindObjectsOfType<Racket>().Single(r => (bool)GameFixture.Field(r, "isPlayer1"));
         Assert.Equal(steel.stamina + steel.riseStamina * 2, player.DefaultStamina, 3);
+    }
+
+    [Fact]
+    public void SecondLevelPageShowsLevels26To30AndTheChosenLevelAndLengthMakeTheMatch()
+    {
+        GameFixture.Start();
+        GameFixture.Click<SceneChangeButton>("Change");
+        GameFixture.RunUntilScene(SceneName.FreeBattle);
+
+        // 2 ページ目 (25 件ずつ) には残りの 5 レベルだけが並ぶ
+        Object.FindObjectsOfType<FreeLevelGroupNode>()[1].GroupSelect();
+        Assert.Equal("26~30", ((Text)GameFixture.Field(GameFixture.Find<FreeBattleManager>(), "levelText")).text);
+        FreeEnemySelectNode[] nodes = Object.FindObjectsOfType<FreeEnemySelectNode>();
+        Assert.Equal(new[] { "26", "27", "28", "29", "30" }, nodes.Select(n => ((Text)GameFixture.Field(n, "levelText")).text));
+
+        // レベル 28 と 3 番目の試合の長さ (保存の初期値は 2 番目) で試合を始める
+        nodes[2].CpuSelect();
+        Object.FindObjectsOfType<FreeGameTimeNode>()[2].GameTimeSelect();
+        GameFixture.Click<FreeBattleManager>("BattleStart");
+        GameController gameController = BattleTests.EnterGame();
+
+        Assert.Equal(28, ((Racket)GameFixture.Field(gameController, "player2")).cpuId);
+        Assert.Equal(MstData.FreeBattleMsts[2].pointCount, gameController.pointCount);
+        Assert.Empty(Engine.Exceptions);
     }
 }

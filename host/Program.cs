@@ -18,6 +18,8 @@ internal static class Program
     ///   wait SECONDS                          フレームを進める (60 フレーム毎秒)
     ///   click Type.Method [args]              アクティブな Type の部品の public メソッドを呼ぶ (ボタンを押すのと同じ)
     ///   click Type[N].Method [args]           N 番目 (0 から) のアクティブな Type の部品
+    ///   type Type.field TEXT                  部品のフィールドの InputField に TEXT を入れる (Dropdown なら TEXT 番の項目を選ぶ)
+    ///   pause / resume                        アプリが裏に回る / 戻る
     ///   touch X Y / release                   ポインターを押す / 離す
     ///   show                                  アクティブな Text の文字 (空でないもの) を 1 行ずつ
     ///   quit                                  終える
@@ -46,6 +48,15 @@ internal static class Program
                         break;
                     case "click":
                         Click(words[1], words.Skip(2).ToArray());
+                        Step(1);
+                        break;
+                    case "type":
+                        Enter(words[1], string.Join(" ", words.Skip(2)));
+                        Step(1);
+                        break;
+                    case "pause":
+                    case "resume":
+                        Engine.Pause(words[0] == "pause");
                         Step(1);
                         break;
                     case "touch":
@@ -108,12 +119,51 @@ internal static class Program
     /// </summary>
     private static void Click(string target, string[] args)
     {
+        Component component = Find(target, out Type type, out string name);
+        MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Public)
+            .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Length);
+        if (method == null)
+        {
+            throw new ArgumentException("no public " + type.Name + "." + name + " with " + args.Length + " arguments");
+        }
+        object[] values = method.GetParameters().Select((p, i) => p.ParameterType.IsEnum
+            ? Enum.Parse(p.ParameterType, args[i])
+            : Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
+        method.Invoke(component, values);
+    }
+
+    /// <summary>
+    /// "Type.field" の部品のフィールドの InputField に文字を入れるか、Dropdown の項目を選ぶ (画面で打つのと同じ)
+    /// </summary>
+    private static void Enter(string target, string text)
+    {
+        Component component = Find(target, out Type type, out string name);
+        FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+        if (field == null)
+        {
+            throw new ArgumentException("no field " + type.Name + "." + name);
+        }
+        if (field.GetValue(component) is Dropdown dropdown)
+        {
+            dropdown.value = int.Parse(text);
+        }
+        else
+        {
+            ((InputField)field.GetValue(component)).text = text;
+        }
+    }
+
+    /// <summary>
+    /// "Type.Member" か "Type[N].Member" の部品を探す
+    /// </summary>
+    private static Component Find(string target, out Type type, out string member)
+    {
         Match match = Regex.Match(target, @"^(\w+)(?:\[(\d+)\])?\.(\w+)$");
         if (!match.Success)
         {
-            throw new ArgumentException("expected Type.Method or Type[N].Method: " + target);
+            throw new ArgumentException("expected Type.Member or Type[N].Member: " + target);
         }
-        Type type = typeof(MainManager).Assembly.GetTypes().FirstOrDefault(t => t.Name == match.Groups[1].Value && typeof(Component).IsAssignableFrom(t));
+        type = typeof(MainManager).Assembly.GetTypes().FirstOrDefault(t => t.Name == match.Groups[1].Value && typeof(Component).IsAssignableFrom(t));
         if (type == null)
         {
             throw new ArgumentException("no component type " + match.Groups[1].Value);
@@ -124,15 +174,7 @@ internal static class Program
         {
             throw new ArgumentException("there are " + found.Length + " active " + type.Name);
         }
-        MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Public)
-            .FirstOrDefault(m => m.Name == match.Groups[3].Value && m.GetParameters().Length == args.Length);
-        if (method == null)
-        {
-            throw new ArgumentException("no public " + type.Name + "." + match.Groups[3].Value + " with " + args.Length + " arguments");
-        }
-        object[] values = method.GetParameters().Select((p, i) => p.ParameterType.IsEnum
-            ? Enum.Parse(p.ParameterType, args[i])
-            : Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
-        method.Invoke(found[index], values);
+        member = match.Groups[3].Value;
+        return (Component)found[index];
     }
 }

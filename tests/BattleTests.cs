@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -66,6 +67,9 @@ public class BattleTests
         int coin = (8 + (int)(MstData.CpuIdFromMstNumber(0) * 0.15f)) * score.Player1AllPoint();
         Assert.Equal(coinBefore + coin, SaveData.Coin);
         Assert.Equal(coin.ToString(), row["get_coin"]);
+        // 負けの結果の行にゲームごとの点が出る
+        Text[] cpuScores = (Text[])GameFixture.Field(GameFixture.Find<ResultScore>(), "player2ScoreTexts");
+        Assert.Equal(score.Player2GameScores[0].ToString(), cpuScores[0].text);
         Assert.Empty(Engine.Exceptions);
     }
 

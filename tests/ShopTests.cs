@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine.Purchasing;
+using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
@@ -32,6 +33,14 @@ public class ShopTests
         Assert.Equal(0, SaveData.Diamond);
         Assert.Equal(skills + 12, SkillSum(gacha));
         Assert.Equal(12, SaveData.GachaAllCount);
+
+        // 11 の枠に引いたラケットが出て、演出が終わると閉じるボタンが押せる
+        GameFixture.Run(0.1f);
+        ElevenGachaPlayAnimation result = GameFixture.Find<ElevenGachaPlayAnimation>();
+        string[] drawn = GameFixture.Server.Stored("GameHistory/InsertGacha").Last()["sub_string"].Split(',');
+        Assert.Equal(drawn.Select(d => ModelInfomation.Instance.GetRacketSprite(int.Parse(d.Split('_')[0]))),
+            ((Image[])GameFixture.Field(result, "resultRacketIcons")).Select(icon => icon.sprite));
+        Assert.True(((Button)GameFixture.Field(result, "closeButton")).enabled);
     }
 
     [Fact]

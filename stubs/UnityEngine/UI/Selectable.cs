@@ -40,9 +40,16 @@ namespace UnityEngine.UI
         }
 
         Text caption;
+        int selected;
 
         public List<OptionData> options { get; set; } = new List<OptionData>();
-        public int value { get; set; }
+
+        /// <summary> 選んだ項目の番号 (変えるとその項目の文字が captionText に出る) </summary>
+        public int value
+        {
+            get { return selected; }
+            set { selected = value; captionText.text = options[value].text; }
+        }
 
         /// <summary> 選んだ項目を見せる文字 (シーンで結ばれていなければ子に作る) </summary>
         public Text captionText

@@ -8,7 +8,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// サーバーを通る機能: ログインボーナス、ギフトボックス、汎用設定 (アップデートの案内)、フィードバック
+/// サーバーを通る機能: ログインボーナス、ギフトボックス、汎用設定 (アップデートの案内)、フィードバック、インセンティブ、プレイ履歴
 /// </summary>
 public class ServerFeatureTests
 {
@@ -133,6 +133,58 @@ public class ServerFeatureTests
         Assert.True(((GameObject)GameFixture.Field(review, "dialog3")).activeSelf);
     }
 
+    [Fact]
+    public void IncentiveFromTheServerIsShownAndYesGrantsItsRewardOnce()
+    {
+        // チュートリアルを終えたタイトルで、サーバーのインセンティブが出る
+        GameFixture.Start();
+        SaveData.TutorialEnd = 1;
+        GameFixture.Start(clearSave: false);
+        GameFixture.Run(0.5f);
+        JToken incentive = GameFixture.Server.Data["incentive"];
+        IncentiveManager manager = GameFixture.Find<IncentiveManager>();
+        Assert.True(IncentiveDialog(manager).activeSelf);
+        Assert.Equal((string)incentive["message"], ((Text)GameFixture.Field(manager, "messageText")).text);
+
+        // 「はい」で誘導先を開き、報酬 (ダイヤ) が入る
+        int diamond = SaveData.Diamond;
+        GameFixture.Click<IncentiveManager>("Yes");
+        Assert.Equal((string)incentive["url"], Application.OpenedUrls.Last());
+        Assert.Equal(diamond + (int)incentive["incentiveVolume"], SaveData.Diamond);
+
+        // 次の起動ではもう出ず、報酬も入らない
+        GameFixture.Start(clearSave: false);
+        GameFixture.Run(0.5f);
+        Assert.False(IncentiveDialog(GameFixture.Find<IncentiveManager>()).activeSelf);
+        Assert.Equal(diamond + (int)incentive["incentiveVolume"], SaveData.Diamond);
+    }
+
+    [Fact]
+    public void GachaDrawAndQuitPostTheirHistoryRows()
+    {
+        GameFixture.Start();
+        GachaMst gacha = MstData.GachaMsts[0];
+        string used = gacha.useDiamond.ToString();
+        SaveData.Diamond = gacha.useDiamond + 7;
+        SceneChange.FadeInOut(SceneName.Shop);
+        GameFixture.RunUntilScene(SceneName.Shop);
+        GameFixture.Click<GachaNode>("GachaStartCheck", false);
+        GameFixture.Click<GachaManager>("GachaStart");
+        GameFixture.Run(0.1f);
+
+        // ガチャ 1 回: ダイヤの消費と引いた結果が、使った数と残りの数で 1 行ずつ届く
+        Dictionary<string, string> use = HistoryRow("InsertDiamondUse");
+        Assert.Equal(new[] { "ガチャ", "1", used, "7" }, new[] { use["type_name"], use["type_id"], use["use_num"], use["rest_num"] });
+        Dictionary<string, string> draw = HistoryRow("InsertGacha");
+        Assert.Equal(new[] { gacha.id.ToString(), "1", used, "7" }, new[] { draw["gacha_id"], draw["gacha_count"], draw["use_num"], draw["rest_num"] });
+        Assert.Contains(int.Parse(draw["racket_id"]), gacha.racketIds);
+
+        // アプリを終えると、その日のガチャの回数と使ったダイヤが届く
+        GameFixture.Start(clearSave: false);
+        Dictionary<string, string> daily = HistoryRow("DailyUserData");
+        Assert.Equal(new[] { "1", used }, new[] { daily["gacha_count"], daily["use_diamond"] });
+    }
+
     /// <summary>
     /// この起動のユーザーがログインボーナスを受け取った回数 (サーバーの記録)
     /// </summary>
@@ -147,6 +199,19 @@ public class ServerFeatureTests
     private static GiftIndex[] Rows()
     {
         return Object.FindObjectsOfType<GiftIndex>();
+    }
+
+    /// <summary>
+    /// この起動のユーザーの履歴の行 (GameHistory/endpoint でサーバーが受け取った、ただ 1 行)
+    /// </summary>
+    private static Dictionary<string, string> HistoryRow(string endpoint)
+    {
+        return GameFixture.Server.Stored("GameHistory/" + endpoint).Single(f => f["generate_id"] == SaveData.GenerateId);
+    }
+
+    private static GameObject IncentiveDialog(IncentiveManager manager)
+    {
+        return (GameObject)GameFixture.Field(manager, "incentiveDialog");
     }
 
     private static GameObject UpdateDialog()

@@ -1,9 +1,11 @@
+using System;
 using System.Linq;
 using UnityEngine.Purchasing;
+using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// ショップ: ShopManager が動かすガチャ、コインショップ、デイリーセール、ダイヤショップとボーナスセール
+/// ショップ: ShopManager が動かすガチャ、コインショップ、デイリーセール、ダイヤショップとボーナスセール、インストール限定セール
 /// </summary>
 public class ShopTests
 {
@@ -107,6 +109,28 @@ public class ShopTests
         {
             StandInStore.Pays = false;
         }
+    }
+
+    [Fact]
+    public void InstallSaleCountsDownADayFromRegistrationThenHides()
+    {
+        // 登録から 1 日の 1 分前 (サーバー時間) に起動してショップを開くと、残り 1 分足らずを数える
+        GameFixture.Start();
+        DateTime registered = DateTime.Parse(SaveData.InstallLimitedSaleStartTime);
+        GameFixture.Server.Clock = () => registered.AddDays(1).AddMinutes(-1);
+        GameFixture.Start(clearSave: false);
+        GoToShop();
+        InstallSaleManager sale = GameFixture.Find<InstallSaleManager>();
+        Assert.InRange(sale.timeCount, 50f, 60f);
+        Assert.StartsWith("00:00:", ((Text)GameFixture.Field(sale, "timeCountText")).text);
+
+        // 1 日が過ぎるとセールは隠れ、ショップを開き直しても出ない
+        GameFixture.Run(sale.timeCount + 0.1f);
+        Assert.False(sale.gameObject.activeSelf);
+        SceneChange.FadeInOut(SceneName.Title);
+        GameFixture.RunUntilScene(SceneName.Title);
+        GoToShop();
+        Assert.Null(GameFixture.Find<InstallSaleManager>());
     }
 
     private static void Draw(bool eleven)

@@ -1,8 +1,9 @@
+using UnityEngine;
+
 /// <summary>
 /// 対戦ボードのミッションのマスターデータ
 /// </summary>
-public class BoardMissionMst
-{
+public class BoardMissionMst {
     public int id;
     public MissionType missionType;
     /// <summary>
@@ -15,8 +16,7 @@ public class BoardMissionMst
     /// <summary>
     /// コンストラクタ
     /// </summary>
-    public BoardMissionMst(int id, MissionType missionType, int clearCount, string missionTextJp, string missionTextEn)
-    {
+    public BoardMissionMst(int id, MissionType missionType, int clearCount, string missionTextJp, string missionTextEn) {
         this.id = id;
         this.missionType = missionType;
         this.clearCount = clearCount;

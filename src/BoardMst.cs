@@ -1,21 +1,32 @@
+using UnityEngine;
+
 /// <summary>
 /// 対戦ボードのマスターデータ
 /// </summary>
-public class BoardMst
-{
+public class BoardMst {
     public int id;
-    //表示されるプレイヤーレベル
+    /// <summary>
+    /// 表示されるプレイヤーレベル
+    /// </summary>
     public int boardLevel;
-    //相手のCPUのid
+    /// <summary>
+    /// 相手のCPUのid
+    /// </summary>
     public int cpuId;
     public int boardMissionId;
-    //Gimmick.GimmickList の値
+    /// <summary>
+    /// Gimmick.GimmickList の値
+    /// </summary>
     public int gimmickNum;
     public int pointCount;
     public int gameCount;
-    //勝った時の経験値
+    /// <summary>
+    /// 勝った時の経験値
+    /// </summary>
     public int rewardExp;
-    //報酬の種類 (0 はコイン) と数
+    /// <summary>
+    /// 報酬の種類 (0 はコイン) と数
+    /// </summary>
     public int rewardNum;
     public int rewardVolume;
 
@@ -23,8 +34,7 @@ public class BoardMst
     /// コンストラクタ
     /// </summary>
     public BoardMst(int id, int boardLevel, int cpuId, int boardMissionId, int gimmickNum,
-        int pointCount, int gameCount, int rewardExp, int rewardNum, int rewardVolume)
-    {
+        int pointCount, int gameCount, int rewardExp, int rewardNum, int rewardVolume) {
         this.id = id;
         this.boardLevel = boardLevel;
         this.cpuId = cpuId;

@@ -1,8 +1,9 @@
+using UnityEngine;
+
 /// <summary>
 /// CPUのマスターデータ (id がそのままCPUレベル)
 /// </summary>
-public class CpuMst
-{
+public class CpuMst {
     public int id;
     /// <summary>
     /// CPUが使うラケットのid (ラケットのレベルはCPUレベル)
@@ -12,8 +13,7 @@ public class CpuMst
     /// <summary>
     /// コンストラクタ
     /// </summary>
-    public CpuMst(int id, int racketId)
-    {
+    public CpuMst(int id, int racketId) {
         this.id = id;
         this.racketId = racketId;
     }

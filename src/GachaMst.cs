@@ -1,24 +1,28 @@
+using UnityEngine;
+
 /// <summary>
 /// ガチャのマスターデータ
 /// </summary>
-public class GachaMst
-{
+public class GachaMst {
     public int id;
-    //1回に使うダイヤ (11回は10回分)
+    /// <summary>
+    /// 1回に使うダイヤ (11回は10回分)
+    /// </summary>
     public int useDiamond;
     public string gachaNameJp;
     public string gachaNameEn;
     public string gachaGuideJp;
     public string gachaGuideEn;
-    //出るラケットのid
+    /// <summary>
+    /// 出るラケットのid
+    /// </summary>
     public int[] racketIds;
 
     /// <summary>
     /// コンストラクタ
     /// </summary>
     public GachaMst(int id, int useDiamond, string gachaNameJp, string gachaNameEn,
-        string gachaGuideJp, string gachaGuideEn, int[] racketIds)
-    {
+        string gachaGuideJp, string gachaGuideEn, int[] racketIds) {
         this.id = id;
         this.useDiamond = useDiamond;
         this.gachaNameJp = gachaNameJp;

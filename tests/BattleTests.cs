@@ -74,20 +74,6 @@ public class BattleTests
     }
 
     [Fact]
-    public void PlayerRacketReturnsTheShuttleWhenThePointerIsPressedWhereItComes()
-    {
-        GameController gameController = StartFreeBattle(2);
-        bool returned = false;
-        for (int frame = 0; frame < 60 * 120 && !returned; frame++)
-        {
-            StepPressingWhereTheCpuShotComes(gameController);
-            returned = gameController.nowHitIsPlayer1 && gameController.GetRallyCount >= 2;
-        }
-        Assert.True(returned);
-        Assert.Empty(Engine.Exceptions);
-    }
-
-    [Fact]
     public void EveryPointOfAMatchFollowsTheRallyRules()
     {
         GameController gameController = StartFreeBattle(2);
@@ -95,9 +81,12 @@ public class BattleTests
         Shuttle shuttle = GameFixture.Find<Shuttle>();
         bool rallyOpen = false;
         int outOrNet = 0;
+        bool returned = false;
         for (int frame = 0; frame < 60 * 900 && !gameController.battleEnd; frame++)
         {
             StepPressingWhereTheCpuShotComes(gameController);
+            // CPUの打球が下りてくる位置を押すと、プレイヤーのラケットが打ち返す
+            returned |= gameController.nowHitIsPlayer1 && gameController.GetRallyCount >= 2;
             if (!rallyOpen && !gameController.rallyEnd)
             {
                 // サーブは自分の点が偶数なら自分の右(プレイヤーは +x、CPUは -x)から
@@ -124,6 +113,7 @@ public class BattleTests
         }
         Assert.True(gameController.battleEnd);
         Assert.True(outOrNet > 0);
+        Assert.True(returned);
         Assert.Empty(Engine.Exceptions);
     }
 }

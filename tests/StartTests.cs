@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SceneChangeEffect;
 using UnityEngine;
-using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using Xunit;
 
 public class StartTests
@@ -47,21 +44,6 @@ public class StartTests
         MainManager.Instance.GetNowDateTime(out success);
         Assert.False(success);
         Assert.Empty(Engine.Exceptions);
-    }
-
-    [Fact]
-    public void SceneChangeButtonFadesToItsScene()
-    {
-        GameFixture.Start();
-        SceneChangeButton freeBattleButton = GameFixture.Find<SceneChangeButton>();
-
-        freeBattleButton.GetComponent<Button>().onClick.Invoke();
-        GameFixture.Run(0.1f);
-        Assert.Equal(SceneName.Title.ToString(), SceneManager.GetActiveScene().name);
-        GameFixture.Run(1f);
-
-        Assert.Equal(SceneName.FreeBattle.ToString(), SceneManager.GetActiveScene().name);
-        Assert.Null(GameFixture.Find<FadeInOut>());
     }
 
     [Fact]

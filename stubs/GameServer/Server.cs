@@ -207,8 +207,8 @@ namespace GameServer
                 case "InstallReferrer/Initialize":
                     return Reply();
             }
-            // 履歴と購入情報は記録するだけ
-            if (endpoint.StartsWith("GameHistory/") || endpoint.StartsWith("Account/"))
+            // 履歴は記録するだけ
+            if (endpoint.StartsWith("GameHistory/"))
             {
                 return Reply();
             }

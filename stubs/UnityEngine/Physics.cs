@@ -6,10 +6,7 @@ namespace UnityEngine
     /// </summary>
     public enum ForceMode
     {
-        Force = 0,
         Impulse = 1,
-        VelocityChange = 2,
-        Acceleration = 5,
     }
 
     /// <summary>
@@ -27,23 +24,16 @@ namespace UnityEngine
         public Vector3 angularVelocity { get; set; }
         public bool isKinematic { get; set; }
 
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+        /// <summary> 力積を加える (質量 1 なので速度がそのまま変わる) </summary>
+        public void AddForce(Vector3 force, ForceMode mode)
         {
-            velocity += Change(force, mode);
+            velocity += force;
         }
 
-        public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force)
+        public void AddTorque(Vector3 torque, ForceMode mode)
         {
-            Vector3 w = angularVelocity + Change(torque, mode);
+            Vector3 w = angularVelocity + torque;
             angularVelocity = w.magnitude > MaxAngularVelocity ? w.normalized * MaxAngularVelocity : w;
-        }
-
-        /// <summary>
-        /// 力を速度の変化に直す (質量 1)。Force と Acceleration は 1 フレーム分。
-        /// </summary>
-        static Vector3 Change(Vector3 value, ForceMode mode)
-        {
-            return mode == ForceMode.Force || mode == ForceMode.Acceleration ? value * Time.deltaTime : value;
         }
 
         /// <summary>

@@ -86,6 +86,12 @@ public class RacketSelectTests
 
         Assert.Equal(28, ((Racket)GameFixture.Field(gameController, "player2")).cpuId);
         Assert.Equal(MstData.FreeBattleMsts[2].pointCount, gameController.pointCount);
+
+        // CPU に点を与えずに勝つと金メダル: メダルのダイアログに 3 つ出る
+        gameController.ForcedWin();
+        GameFixture.Run(8f);
+        Assert.Equal(3, SaveData.GetFreeBattleMedal(28));
+        Assert.Equal(3, ((Image[])GameFixture.Field(GameFixture.Find<MedalDialog>(), "medals")).Count(medal => medal.gameObject.activeSelf));
         Assert.Empty(Engine.Exceptions);
     }
 }

@@ -137,19 +137,15 @@ internal static class Program
     /// </summary>
     private static void Enter(string target, string text)
     {
-        Component component = Find(target, out Type type, out string name);
-        FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-        if (field == null)
-        {
-            throw new ArgumentException("no field " + type.Name + "." + name);
-        }
-        if (field.GetValue(component) is Dropdown dropdown)
+        Component component = Find(target, out _, out string name);
+        object held = SceneList.Field(component, name).GetValue(component);
+        if (held is Dropdown dropdown)
         {
             dropdown.value = int.Parse(text);
         }
         else
         {
-            ((InputField)field.GetValue(component)).text = text;
+            ((InputField)held).text = text;
         }
     }
 

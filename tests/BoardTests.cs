@@ -44,11 +44,10 @@ public class BoardTests
         Assert.Equal(2, SaveData.BattleBoardPlayerLevel);
         Assert.Equal(coinBefore + board.rewardVolume, SaveData.Coin);
         Assert.Equal("0", GameFixture.Server.Stored("GameHistory/InsertBattleBoard").Last()["result"]);
-        // アプリを閉じると、今日の対戦ボードの回数が日次データで届く
-        Engine.Quit();
-        Engine.Step();
-        Assert.Equal("1", GameFixture.Server.Stored("GameHistory/DailyUserData").Last()["board_battle"]);
         Assert.Empty(Engine.Exceptions);
+        // アプリを閉じると、今日の対戦ボードの回数が日次データで届く
+        GameFixture.Start(clearSave: false);
+        Assert.Equal("1", GameFixture.Server.Stored("GameHistory/DailyUserData").Last()["board_battle"]);
     }
 
     [Fact]

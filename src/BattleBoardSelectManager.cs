@@ -167,7 +167,7 @@ public class BattleBoardSelectManager : MonoBehaviour
             battleBoardSelectNodeList.Add(clone);
             clone.Initialize(insBoardMstList[i], i, i == 0);
         }
-        // This assumes the list has at least one board. If no board matches the current level,
+        // This assumes the master data has at least one board for the current level; with none,
         // indexing the first entry throws.
         selectBoardMst = insBoardMstList[0];
         selectNodeOriginal.gameObject.SetActive(false);
@@ -176,7 +176,8 @@ public class BattleBoardSelectManager : MonoBehaviour
     }
     /// <summary>
     /// Draws up to boardMaxList boards at the player's level, skipping any in the current saved
-    /// list so a refresh never repeats the same set. The ids and the draw time are saved.
+    /// list so a refresh does not repeat the same set, unless the level has no other boards. The
+    /// ids and the draw time are saved.
     /// </summary>
     private List<BoardMst> InsBoardPlayList(DateTime insTime)
     {
@@ -205,6 +206,11 @@ public class BattleBoardSelectManager : MonoBehaviour
             {
                 mstBoards.Add(mstBoardMsts[i]);
             }
+        }
+        // レベルのボードが全て表示中で除くと残らない時は、表示中のものからまた選ぶ
+        if (mstBoards.Count == 0)
+        {
+            mstBoards = new List<BoardMst>(Array.FindAll(mstBoardMsts, mst => nowLevel == mst.boardLevel));
         }
         // Random removal makes the picks distinct. With exactly boardMaxList candidates or fewer,
         // all of them are shown in table order.

@@ -57,9 +57,10 @@ public class DailySaleManager : MonoBehaviour
     {
         dailySaleNodeOriginal.gameObject.SetActive(false);
         LineupUpdateCheck();
-        // This recomputes the countdown from the device clock, replacing the server-based value
-        // that LineupUpdateCheck just set.
-        dailyResetTime = UpdateTimeCheck(DateTime.Now);
+        // The countdown is recomputed from the same server time estimate that LineupUpdateCheck
+        // used, so the device clock does not move the refresh.
+        bool success;
+        dailyResetTime = UpdateTimeCheck(MainManager.Instance.GetNowDateTime(out success));
         dailyResetTimeText.text = TimeCheck.TimeStringCheck((int)dailyResetTime, true);
     }
 

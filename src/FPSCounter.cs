@@ -17,8 +17,9 @@ public class FPSCounter : MonoBehaviour
     void Update()
     {
         timeleft -= Time.deltaTime;
-        // Multiplying by timeScale reports game-speed frames. With timeScale 0 this adds zero.
-        accum += Time.timeScale / Time.deltaTime;
+        // Multiplying by timeScale reports game-speed frames. With timeScale 0 deltaTime is 0 too,
+        // and this adds zero.
+        accum += Time.deltaTime > 0 ? Time.timeScale / Time.deltaTime : 0;
         ++frames;
         if (0 < timeleft) { return; }
         // Interval ended - update GUI text and start new interval

@@ -99,6 +99,7 @@ public class GachaNode : MonoBehaviour
             // With nothing left both buttons show sold out and neither draw mode is allowed.
             gachaButton11.gameObject.SetActive(getRacketIds.Count > 0);
             soldOut11.gameObject.SetActive(getRacketIds.Count <= 0);
+            gachaPlay = false;
             elevenGachaPlay = false;
             return;
         }

@@ -995,10 +995,9 @@ public class GameController : MonoBehaviour
         else
             backMaxLine = -backMaxPos + fallAreaCenter.z;
 
-        // The side distance is absolute but the back distance keeps its sign, and the smaller of
-        // the two is returned.
+        // Both distances are absolute, and the smaller of the two is returned.
         maxLength = Mathf.Abs(sideMaxLine - dropPos.x);
-        resultLength = backMaxLine - dropPos.z;
+        resultLength = Mathf.Abs(backMaxLine - dropPos.z);
 
         if(maxLength < resultLength)
         {

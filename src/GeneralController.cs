@@ -25,10 +25,14 @@ public class GeneralController : MonoBehaviour
                     Debug.Log("General取得成功: " + serverDateTime.ToString("yyyy/MM/dd HH:mm:ss"));
                 }
 
-                // An empty list returns before receivedAction, so callers get no completion
-                // callback in that case.
+                // An empty list has nothing to apply, and the caller still gets its completion
+                // callback.
                 if (json.generalList == null || json.generalList.Count == 0)
                 {
+                    if (receivedAction != null)
+                    {
+                        receivedAction();
+                    }
                     return;
                 }
 
@@ -97,7 +101,7 @@ public class GeneralController : MonoBehaviour
                     }
                 }
 
-                // Runs only after every entry has been applied; the failure path never calls it.
+                // Runs after every entry has been applied; the failure path never calls it.
                 if (receivedAction != null)
                 {
                     receivedAction();

@@ -15,10 +15,16 @@ public class IronSourceManager : MonoBehaviour
         [SerializeField] string ios;
 
         /// <summary>
-        /// Returns the android field on every platform.
+        /// Returns the ios field on iOS and the android field elsewhere.
         /// </summary>
         public string key { 
-            get { return android; }
+            get {
+#if UNITY_IPHONE
+                return ios;
+#else
+                return android;
+#endif
+            }
         }
     }
 

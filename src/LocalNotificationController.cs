@@ -232,7 +232,9 @@ public class LocalNotificationController : MonoBehaviour
 
     private void OnApplicationQuit()
     {
-        // Quit also schedules, since a pause may not come first.
+        // Quit also schedules, since a pause may not come first; what a pause already scheduled is
+        // cancelled first so nothing is scheduled twice.
+        NotificationAllCancel();
         SetNotification();
     }
 }

@@ -242,8 +242,8 @@ public class PlayEffect : MonoBehaviour
         if (racketHitEffeEnd != null)
         {
             StopCoroutine(racketHitEffeEnd);
-            racketHit.gameObject.SetActive(false);
-            racketHit2.gameObject.SetActive(false);
+            if (racketHit != null) { racketHit.gameObject.SetActive(false); }
+            if (racketHit2 != null) { racketHit2.gameObject.SetActive(false); }
         }
         hit.gameObject.SetActive(true);
         racketHitEffeEnd = EffectEnd(hit, () => { racketHitEffeEnd = null; });

@@ -116,7 +116,7 @@ public class SceneChange
     /// <param name="sceneBuildIndex"></param>
     public static void FadeCanvasGroupAsync(int sceneBuildIndex)
     {
-        SceneLoader.ChangeSceneAsync(sceneBuildIndex, (ISceneLoadEvent)CreateSceneChangeFadeInOut());
+        SceneLoader.ChangeSceneAsync(sceneBuildIndex, (ISceneLoadEvent)CreateSceneChangeFadeCanvasGroup());
     }
     /// <summary>
     /// フェードキャンバスグループ
@@ -124,7 +124,7 @@ public class SceneChange
     /// <param name="sceneName"></param>
     public static void FadeCanvasGroupAsync(string sceneName)
     {
-        SceneLoader.ChangeSceneAsync(sceneName, (ISceneLoadEvent)CreateSceneChangeFadeInOut());
+        SceneLoader.ChangeSceneAsync(sceneName, (ISceneLoadEvent)CreateSceneChangeFadeCanvasGroup());
     }
 
     private static FadeCanvasGroup CreateSceneChangeFadeCanvasGroup()

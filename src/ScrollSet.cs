@@ -9,6 +9,11 @@ using UnityEngine.UI;
 /// </summary>
 public class ScrollSet : MonoBehaviour
 {
+    /// <summary>
+    /// 調整中のScrollRectの元の移動タイプ。調整中に次の調整が始まっても、Unrestrictedではなく元のタイプを戻す
+    /// </summary>
+    Dictionary<ScrollRect, ScrollRect.MovementType> movementTypes = new Dictionary<ScrollRect, ScrollRect.MovementType>();
+
     public void AdjusHorizontalWarp(ScrollRect scrollRect, GameObject item)
     {
         StartCoroutine(AdjusHorizontalWarpMove(scrollRect, item));
@@ -19,7 +24,8 @@ public class ScrollSet : MonoBehaviour
         // Waits one frame so layout has placed the item before its position is read.
         yield return null;
 
-        var horizontal = scrollRect.movementType;
+        if (!movementTypes.ContainsKey(scrollRect)) { movementTypes[scrollRect] = scrollRect.movementType; }
+        var horizontal = movementTypes[scrollRect];
 
         // Unrestricted stops elastic or clamped movement from pulling the content back while it is
         // set directly.
@@ -47,6 +53,7 @@ public class ScrollSet : MonoBehaviour
         yield return null;
 
         scrollRect.movementType = horizontal;
+        movementTypes.Remove(scrollRect);
     }
 
     public void AdjusHorizontalScroll(ScrollRect scrollRect, GameObject item, 
@@ -60,7 +67,8 @@ public class ScrollSet : MonoBehaviour
     {
         yield return null;
 
-        var horizontal = scrollRect.movementType;
+        if (!movementTypes.ContainsKey(scrollRect)) { movementTypes[scrollRect] = scrollRect.movementType; }
+        var horizontal = movementTypes[scrollRect];
 
         scrollRect.movementType = UnityEngine.UI.ScrollRect.MovementType.Unrestricted;
 
@@ -118,6 +126,7 @@ public class ScrollSet : MonoBehaviour
         yield return null;
 
         scrollRect.movementType = horizontal;
+        movementTypes.Remove(scrollRect);
     }
 
     public void AdjusVerticalWarp(ScrollRect scrollRect, GameObject item)
@@ -129,7 +138,8 @@ public class ScrollSet : MonoBehaviour
     {
         yield return null;
 
-        var horizontal = scrollRect.movementType;
+        if (!movementTypes.ContainsKey(scrollRect)) { movementTypes[scrollRect] = scrollRect.movementType; }
+        var horizontal = movementTypes[scrollRect];
 
         scrollRect.movementType = UnityEngine.UI.ScrollRect.MovementType.Unrestricted;
 
@@ -149,6 +159,7 @@ public class ScrollSet : MonoBehaviour
         yield return null;
 
         scrollRect.movementType = horizontal;
+        movementTypes.Remove(scrollRect);
     }
 
     public void AdjusVerticalScroll(ScrollRect scrollRect, GameObject item,
@@ -162,7 +173,8 @@ public class ScrollSet : MonoBehaviour
     {
         yield return null;
 
-        var horizontal = scrollRect.movementType;
+        if (!movementTypes.ContainsKey(scrollRect)) { movementTypes[scrollRect] = scrollRect.movementType; }
+        var horizontal = movementTypes[scrollRect];
 
         scrollRect.movementType = UnityEngine.UI.ScrollRect.MovementType.Unrestricted;
 
@@ -217,5 +229,6 @@ public class ScrollSet : MonoBehaviour
         yield return null;
 
         scrollRect.movementType = horizontal;
+        movementTypes.Remove(scrollRect);
     }
 }

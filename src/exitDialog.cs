@@ -66,10 +66,10 @@ public class ExitDialog : MonoBehaviour
             // Literal "\n" sequences sent by the server are turned into real line breaks.
             ServerButtonTitleString = list[randIndex].Replace("\\n", "\n");
             ServerButtonTitleStringEN = listEN[randIndex].Replace("\\n", "\n");
-            // Literal and real CRLF sequences are removed from the URL.
+            // Literal and real CRLF sequences and literal "\n" are removed from the URL.
             ServerButtonUrlString = urlList[randIndex].Replace("\\r\\n", string.Empty)
                                                         .Replace("\r\n", string.Empty)
-                                                        .Replace("\\n", "\n");
+                                                        .Replace("\\n", string.Empty);
         }
 
         if (string.IsNullOrEmpty(ServerButtonTitleString))

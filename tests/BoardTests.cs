@@ -73,6 +73,14 @@ public class BoardTests
         Assert.Equal(1000 - cost, SaveData.Diamond);
         Assert.NotEqual(boards, SaveData.BoardPlayList);
         Assert.Equal(cost.ToString(), GameFixture.Server.Stored("GameHistory/InsertDiamondUse").Last()["use_num"]);
+
+        // レベルのボードが表示中の3つしかなくても、入れ替えでその3つがまた並ぶ (マスターは次の Start で戻る)
+        string[] shown = SaveData.BoardPlayList.Split('_');
+        MstData.BoardMsts = MstData.BoardMsts.Where(mst => mst.boardLevel != 1 || shown.Contains(mst.id.ToString())).ToArray();
+        GameFixture.Click<BattleBoardSelectManager>("ForceUpdateDialogOn");
+        GameFixture.Click<BattleBoardSelectManager>("BoardUpdateUseDia");
+        GameFixture.Run(0.5f);
+        Assert.Equal(shown.OrderBy(id => id), SaveData.BoardPlayList.Split('_').OrderBy(id => id));
         Assert.Empty(Engine.Exceptions);
     }
 

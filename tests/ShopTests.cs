@@ -62,7 +62,13 @@ public class ShopTests
     {
         GameFixture.Start();
         SaveData.Diamond = 5000;
+        // 日替わりの入れ替えまでの残りは、端末の時計ではなくサーバー時間から数える
+        DateTime serverNow = DateTime.Now.AddHours(12);
+        GameFixture.Server.Clock = () => serverNow;
+        GameFixture.Start(clearSave: false);
         GoToShop();
+        float untilMidnight = (float)(serverNow.Date.AddDays(1) - serverNow).TotalSeconds;
+        Assert.InRange((float)GameFixture.Field(GameFixture.Find<DailySaleManager>(), "dailyResetTime"), untilMidnight - 5, untilMidnight + 1);
         int[] item = FirstDailyItem();
         Assert.Equal(0, item[5]);
         int diamond = SaveData.Diamond;

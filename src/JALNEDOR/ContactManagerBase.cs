@@ -190,7 +190,7 @@ namespace JALNEDOR
             // keys must be unique and match the labels exactly.
             for (int index = 0, len = Category.Length; index < len; index++)
             {
-                if (Category[index].Key == _dropdown.captionText.text)
+                if (_dropdown != null && Category[index].Key == _dropdown.captionText.text)
                 {
                     CategoryValue = Category[index].Value;
                     break;

@@ -25,6 +25,14 @@ namespace JALNEDOR.Ad
         /// <summary>
         /// 各プラットフォームの広告を返します
         /// </summary>
-        public string Id { get { return android; } }
+        public string Id {
+            get {
+#if UNITY_IPHONE
+                return iOS;
+#else
+                return android;
+#endif
+            }
+        }
     }
 }

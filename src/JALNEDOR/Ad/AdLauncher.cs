@@ -78,9 +78,9 @@ namespace JALNEDOR.Ad
         void OnEnable()
         {
             if (_onEnableOpen) {
-                // Auto-open loads when nothing is loaded yet and shows when a load has finished;
-                // other states are left alone.
-                switch (CurrenrtAdView.AdStatus) {
+                // Auto-open loads when nothing is loaded yet (no view chosen counts as that) and
+                // shows when a load has finished; other states are left alone.
+                switch (CurrenrtAdView != null ? CurrenrtAdView.AdStatus : AdStatus.None) {
                     case AdStatus.None:
                     case AdStatus.FailedToLoad:
                         LoadAd(_adEventList.ToArray());
@@ -165,9 +165,10 @@ namespace JALNEDOR.Ad
         /// </summary>
         public void HideAd()
         {
-            // The cast assumes the current view is a banner view; any other view type throws here.
-            if (CurrenrtAdView != null) {
-                ((AdMobMediationBannerView)CurrenrtAdView).HideAd();
+            // Only a banner view can be hidden; other view types are left as they are.
+            var bannerView = CurrenrtAdView as AdMobMediationBannerView;
+            if (bannerView != null) {
+                bannerView.HideAd();
             }
         }
 

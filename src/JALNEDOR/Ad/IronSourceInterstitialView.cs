@@ -63,13 +63,12 @@ namespace JALNEDOR.Ad
         }
 
         /// <summary>
-        /// Both this and the opened event raise OnAdOpening, but they leave different statuses:
-        /// None here, Show there.
+        /// The opened event raises OnAdOpening; this one only keeps the status at Show until the
+        /// close event.
         /// </summary>
         void InterstitialAdShowSucceededEvent ()
         {
-            AdStatus = AdStatus.None;
-            OnAdOpening();
+            AdStatus = AdStatus.Show;
         }
 
         void InterstitialAdShowFailedEvent (IronSourceError error)

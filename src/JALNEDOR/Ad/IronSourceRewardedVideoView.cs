@@ -70,8 +70,8 @@ namespace JALNEDOR.Ad
         }
 
         /// <summary>
-        /// Every change to unavailable is reported as a load failure, whatever the current status,
-        /// even during a showing.
+        /// A change to unavailable is reported as a load failure, except during a showing, which
+        /// only the close event ends.
         /// </summary>
         void RewardedVideoAvailabilityChangedEvent (bool available) {
             Log($"RewardedVideoAvailabilityChangedEvent available:{available}");
@@ -80,7 +80,7 @@ namespace JALNEDOR.Ad
                 AdStatus = AdStatus.Loaded;
                 OnAdLoaded();
             }
-            else {
+            else if (AdStatus != AdStatus.Show) {
                 AdStatus = AdStatus.FailedToLoad;
                 OnAdFailedToLoad();
             }

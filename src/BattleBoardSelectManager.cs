@@ -73,7 +73,7 @@ public class BattleBoardSelectManager : MonoBehaviour
         playerLevelText.text = nowLevel.ToString();
         //--------
         int gaugeMinExp = mstNeedExp[nowLevel - 1];
-        int gaugeMaxExp = 0;
+        int gaugeMaxExp;
         if (nowLevel < mstNeedExp.Length)
         {
             gaugeMaxExp = mstNeedExp[nowLevel];
@@ -112,7 +112,7 @@ public class BattleBoardSelectManager : MonoBehaviour
 
         // The short wait lets the loading overlay draw before the time lookup runs.
         yield return new WaitForSeconds(0.1f);
-        bool getTimeSuccess = false;
+        bool getTimeSuccess;
         // Server time is preferred so that changing the device clock cannot bring the refresh
         // forward. Local time is used only when the lookup fails.
         string serverDateTime = MainManager.Instance.GetNowDateTime(out getTimeSuccess).ToString();
@@ -134,7 +134,7 @@ public class BattleBoardSelectManager : MonoBehaviour
     /// </summary>
     private void BoardPlayListSet (DateTime nowTime,bool forceChange)
     {
-        List<BoardMst> insBoardMstList = new List<BoardMst>();
+        List<BoardMst> insBoardMstList;
         string saveDataTimeSt = SaveData.BoardUpdateTime;
         if (forceChange || string.IsNullOrEmpty(saveDataTimeSt) || string.IsNullOrEmpty(SaveData.BoardPlayList))
         {//【ボードが新規に作成された時 か ボードを強制的に更新する時】
@@ -239,11 +239,7 @@ public class BattleBoardSelectManager : MonoBehaviour
     }
     private List<BoardMst> GetBoardPlayList()
     {
-        List<BoardMst> getBoardMsts = new List<BoardMst>();
-        //----------
-        getBoardMsts = GetBoardSaveData();
-        //----------
-        return getBoardMsts;
+        return GetBoardSaveData();
     }
     /// <summary>
     /// The save format is board ids joined by '_', for example "12_7_30". A non-numeric part makes
@@ -311,12 +307,10 @@ public class BattleBoardSelectManager : MonoBehaviour
     }
     public void BoardSelect(int nodeNum)
     {
-        BoardMst selectMst = battleBoardSelectNodeList[nodeNum].GetBoardMst;
-        selectBoardMst = selectMst;
+        selectBoardMst = battleBoardSelectNodeList[nodeNum].GetBoardMst;
         for (int i = 0; i < battleBoardSelectNodeList.Count; i++)
         {
-            bool sameNumberCheck = i == nodeNum;
-            battleBoardSelectNodeList[i].SelectFrameSet(sameNumberCheck);
+            battleBoardSelectNodeList[i].SelectFrameSet(i == nodeNum);
         }
     }
     public void TitleMove()

@@ -247,16 +247,16 @@ public class BattleBoardSelectManager : MonoBehaviour
     /// </summary>
     private List<BoardMst> GetBoardSaveData()
     {
-        List<int> boardStNumbers = new List<int>();
-        string[] boardLists = SaveData.BoardPlayList.Split('_');
-        for (int i = 0; i < boardLists.Length; i++)
+        List<int> boardIds = new List<int>();
+        string[] boardIdStrings = SaveData.BoardPlayList.Split('_');
+        for (int i = 0; i < boardIdStrings.Length; i++)
         {
-            boardStNumbers.Add(int.Parse(boardLists[i]));
+            boardIds.Add(int.Parse(boardIdStrings[i]));
         }
         List<BoardMst> saveBoardMsts = new List<BoardMst>();
-        for(int i = 0; i < boardStNumbers.Count;i++)
+        for(int i = 0; i < boardIds.Count;i++)
         {
-            saveBoardMsts.Add(MstData.GetBoardMstFromId(boardStNumbers[i]));
+            saveBoardMsts.Add(MstData.GetBoardMstFromId(boardIds[i]));
         }
         return saveBoardMsts;
     }

@@ -83,7 +83,7 @@ public class BoardManager : MonoBehaviour
         levelText.text = setGaugeLevel.ToString();
         int[] mstExp = MstData.BattleBoardNeedExp;
         int minGaugeExp = mstExp[setGaugeLevel - 1];
-        int maxGaugeExp = 0;
+        int maxGaugeExp;
         if(setGaugeLevel < mstExp.Length)
         {
             maxGaugeExp = mstExp[setGaugeLevel];
@@ -127,7 +127,6 @@ public class BoardManager : MonoBehaviour
                     Destroy(cloneParticle, 1.5f);
                     levelText.text = setGaugeLevel.ToString();
                     minGaugeExp = mstExp[setGaugeLevel - 1];
-                    maxGaugeExp = 0;
                     if (setGaugeLevel < mstExp.Length)
                     {
                         maxGaugeExp = mstExp[setGaugeLevel];

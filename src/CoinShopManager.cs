@@ -169,13 +169,11 @@ public class CoinShopManager : MonoBehaviour {
 	}
 
 	private void GetItem() {
-		int num = 0;
-		CoinProductId cId = productId;
-		num = GetArray[(int)cId];
+		int coinCount = GetArray[(int)productId];
 		// Coins are only added when MainManager exists, although the diamonds have already been
 		// taken in ConfirmButton.
 		if(MainManager.Instance != null)
-			SaveData.CoinAdd(num);
+			SaveData.CoinAdd(coinCount);
 		SoundManager.PlaySe(SoundName.Se.SE_PurchaseCoin);
 		PlayerPrefs.Save();
 		MarkingPrice(0);

@@ -96,12 +96,12 @@ public class CoinShopManager : MonoBehaviour {
 			coinShopButtonOriginal.gameObject.SetActive(false);
 			// Six buttons are made, matching the array lengths; button i sells product i.
 			for(int i=0;i<6;i++) {
-				CoinShop obj = GameObject.Instantiate<CoinShop>(coinShopButtonOriginal);
-				obj.transform.SetParent(coinShopButtonOriginal.transform.parent);
-				obj.transform.localScale = coinShopButtonOriginal.transform.localScale;
-				obj.transform.position = coinShopButtonOriginal.transform.position;
-				obj.gameObject.SetActive(true);
-				coinShopButtonList.Add(obj);
+				CoinShop button = GameObject.Instantiate<CoinShop>(coinShopButtonOriginal);
+				button.transform.SetParent(coinShopButtonOriginal.transform.parent);
+				button.transform.localScale = coinShopButtonOriginal.transform.localScale;
+				button.transform.position = coinShopButtonOriginal.transform.position;
+				button.gameObject.SetActive(true);
+				coinShopButtonList.Add(button);
 			}
 		}
 		for(int i=0;i<coinShopButtonList.Count;i++) {
@@ -131,8 +131,8 @@ public class CoinShopManager : MonoBehaviour {
 		}
 	}
 
-	public void Buy(CoinProductId cpId) {
-		productId = cpId;
+	public void Buy(CoinProductId id) {
+		productId = id;
 		confirmNameText.text = ItemName[(int)productId];
 		confirmGetNumText.text = "×" + GetArray[(int)productId].ToString();
 		confirmPriceNumText.text = PriceArray[(int)productId].ToString();
@@ -148,8 +148,8 @@ public class CoinShopManager : MonoBehaviour {
 			SaveData.DailyUseDiamond += PriceArray[(int)productId];
 			GetItem();
 			confirmDialog.gameObject.SetActive(false);
-			int num = (int)productId;
-			success.Initialize(spriteList[num], Language.NowLanguage == Language.LANGUAGE.Japanese ? "コイン" : "Coin", GetArray[num]);
+			int productIndex = (int)productId;
+			success.Initialize(spriteList[productIndex], Language.NowLanguage == Language.LANGUAGE.Japanese ? "コイン" : "Coin", GetArray[productIndex]);
 
 			//---ゲーム履歴---//
 			JALNEDOR.GameHistory.InsertDiamondUse("コイン購入", 0, PriceArray[(int)productId], SaveData.Diamond, 0, string.Empty, null, null);

@@ -427,13 +427,13 @@ public class DailySaleManager : MonoBehaviour
             bool notEnough = false;
             if (info.priceType == 0 && SaveData.Diamond < info.price)
             {
-                failureText.text = string.Format(Localization.GetText("52"), Language.NowLanguage == 0 ? "ダイヤ" : "Diamond");
+                failureText.text = string.Format(Localization.GetText("52"), Language.NowLanguage == Language.LANGUAGE.Japanese ? "ダイヤ" : "Diamond");
                 notEnough = true;
                 shopManager.DiamondShopMarking(info.price);
             }
             else if (info.priceType == 1 && SaveData.Coin < info.price)
             {
-                failureText.text = string.Format(Localization.GetText("52"), Language.NowLanguage == 0 ? "コイン" : "Coin");
+                failureText.text = string.Format(Localization.GetText("52"), Language.NowLanguage == Language.LANGUAGE.Japanese ? "コイン" : "Coin");
                 notEnough = true;
                 shopManager.CoinShopMarking(info.price);
             }

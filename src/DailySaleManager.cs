@@ -93,7 +93,7 @@ public class DailySaleManager : MonoBehaviour
             DailyActiveSet(false);
             return;
         }
-        bool success = false;
+        bool success;
         string serverTime = MainManager.Instance.GetNowDateTime(out success).ToString();
         if (success)
         {
@@ -235,7 +235,7 @@ public class DailySaleManager : MonoBehaviour
         }
         if (allRacket)
         {
-            DailyItemType itemType = DailyItemType.Racket;
+            DailyItemType itemType;
             int random = UnityEngine.Random.Range(0, 100);
             if (random <= 10)
             {
@@ -326,9 +326,8 @@ public class DailySaleManager : MonoBehaviour
     /// </summary>
     private float UpdateTimeCheck(DateTime checkTime)
     {
-        DateTime nowTime = checkTime;
-        DateTime nextTime = nowTime + new TimeSpan(1, 0, 0, 0);
-        return (float)(new DateTime(nextTime.Year, nextTime.Month, nextTime.Day) - nowTime).TotalSeconds;
+        DateTime nextTime = checkTime + new TimeSpan(1, 0, 0, 0);
+        return (float)(new DateTime(nextTime.Year, nextTime.Month, nextTime.Day) - checkTime).TotalSeconds;
     }
 
     /// <summary>
@@ -408,7 +407,7 @@ public class DailySaleManager : MonoBehaviour
 
     private int IntParse(string data)
     {
-        int value = 0;
+        int value;
         if (int.TryParse(data, out value))
         {
             return value;

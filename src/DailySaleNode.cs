@@ -63,8 +63,8 @@ public class DailySaleNode : MonoBehaviour
         {
             currencyObjes.gameObject.SetActive(false);
             racketObjes.gameObject.SetActive(true);
-            int role = MstData.RacketMstNumberFromId(itemId);
-            RacketMst mst = MstData.RacketMsts[role];
+            int racketIndex = MstData.RacketMstNumberFromId(itemId);
+            RacketMst mst = MstData.RacketMsts[racketIndex];
             racketIcon.sprite = ModelInfomation.Instance.GetRacketIcon(itemId);
             int racketLevel = SaveData.GetRacketLevel(itemId);
             // Gauges show stats at the owned level. Level 1 or an unowned racket uses base stats;

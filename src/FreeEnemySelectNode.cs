@@ -39,9 +39,9 @@ public class FreeEnemySelectNode : MonoBehaviour
     {
         // Index 0 means unselected and 1 means selected, for both the frame sprites and the text
         // colors.
-        int sameNum = (cpuNum == selectCpuNum) ? 1 : 0;
-        frame.sprite = frameSprite[sameNum];
-        levelText.color = levelTextColor[sameNum];
+        int stateIndex = (cpuNum == selectCpuNum) ? 1 : 0;
+        frame.sprite = frameSprite[stateIndex];
+        levelText.color = levelTextColor[stateIndex];
     }
     public void CpuSelect()
     {

@@ -18,8 +18,7 @@ public class GachaAction : MonoBehaviour
         {
             return 0;
         }
-        int id = GetIdCheck();
-        return id;
+        return GetIdCheck();
     }
 
     private void CheckGetRacket(List<int>sameGachaGetRacketIds)
@@ -51,11 +50,7 @@ public class GachaAction : MonoBehaviour
 
     private int GetIdCheck()
     {
-        int id = 0;
-
         int randomElement = Random.Range(0,getRacketIds.Count);
-        id = getRacketIds[randomElement];
-
-        return id;
+        return getRacketIds[randomElement];
     }
 }

@@ -117,9 +117,9 @@ public class AdjustAspect : MonoBehaviour
             return;
         }
 
-        var cComponent = camera.GetComponent<Camera>();
+        var cameraComponent = camera.GetComponent<Camera>();
 
-        if (cComponent == null) {
+        if (cameraComponent == null) {
             Debug.Log("gameObjectにCameraのComponentが付いていません。");
             return;
         }
@@ -136,13 +136,13 @@ public class AdjustAspect : MonoBehaviour
             return;
         }
 
-        var cComponent = camera.GetComponent<Camera>();
+        var cameraComponent = camera.GetComponent<Camera>();
 
-        if (cComponent == null) {
+        if (cameraComponent == null) {
             Debug.Log("gameObjectにCameraのComponentが付いていません。");
             return;
         }
 
-        Adjust(cComponent, width, height);
+        Adjust(cameraComponent, width, height);
     }
 }

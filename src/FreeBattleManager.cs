@@ -71,10 +71,10 @@ public class FreeBattleManager : MonoBehaviour {
     {
         CpuMst[] mstCpus = MstData.CpuMsts;
         // Page offset. For example, group 2 with 25 per page makes node 3 show CPU index 53.
-        int dataNum = nodeMaxCount * cpuGroupNumber + nodeNum;
-        if (dataNum < mstCpus.Length)
+        int cpuIndex = nodeMaxCount * cpuGroupNumber + nodeNum;
+        if (cpuIndex < mstCpus.Length)
         {
-            node.NodeSet(mstCpus[dataNum], nodeNum,selectCpuNumber);
+            node.NodeSet(mstCpus[cpuIndex], nodeNum,selectCpuNumber);
             node.gameObject.SetActive(true);
         }
         else { node.gameObject.SetActive(false); }
@@ -96,13 +96,13 @@ public class FreeBattleManager : MonoBehaviour {
     {
         int mstLength = MstData.CpuMsts.Length;
         // Ceiling division. For example, 60 CPUs at 25 per page gives 3 groups.
-        int instanceNum = mstLength / nodeMaxCount;
+        int groupCount = mstLength / nodeMaxCount;
         if ((mstLength % (float)nodeMaxCount) != 0)
         {
-            instanceNum++;
+            groupCount++;
         }
         groupNodeOriginal.gameObject.SetActive(true);
-        for (int i = 0; i < instanceNum; i++)
+        for (int i = 0; i < groupCount; i++)
         {
             FreeLevelGroupNode clone = Instantiate(groupNodeOriginal);
             clone.transform.SetParent(groupNodeOriginal.transform.parent);

@@ -23,15 +23,15 @@ public class GachaPlayAnimation : MonoBehaviour
         // Only the effect set for rarity 0, 1 or 2 stays on; any other rarity hides all three.
         for (int i = 0; i < rarityObjes0.Length; i++)
         {
-            rarityObjes0[i].gameObject.SetActive(rarity == 0);
+            rarityObjes0[i].gameObject.SetActive(rarity == (int)RacketRarity.C);
         }
         for (int i = 0; i < rarityObjes1.Length; i++)
         {
-            rarityObjes1[i].gameObject.SetActive(rarity == 1);
+            rarityObjes1[i].gameObject.SetActive(rarity == (int)RacketRarity.R);
         }
         for (int i = 0; i < rarityObjes2.Length; i++)
         {
-            rarityObjes2[i].gameObject.SetActive(rarity == 2);
+            rarityObjes2[i].gameObject.SetActive(rarity == (int)RacketRarity.SR);
         }
 
         racketStatusCheck.Initialize(getRacketId);

@@ -1190,7 +1190,7 @@ public class GameController : MonoBehaviour
         int racketId = MstData.RacketIdFromMstNumber(SaveData.SelectRacketNumber);
         // racketId_racketLevel_skillLevel
         string indexString = racketId + "_" + SaveData.GetRacketLevel(racketId) + "_" + SaveData.GetRacketSkillLevel(racketId);
-        int getCoin = 0;
+        int getMedal = 0;
         int currentCoin = SaveData.Coin;
         switch (BattleTypeSet)
         {
@@ -1200,10 +1200,10 @@ public class GameController : MonoBehaviour
                 // FreeBattle choosed stage(CPU level).
                 cpuId = player2.cpuId;
                 // Medals gained this battle, clamped to 0-3.
-                getCoin = Mathf.Clamp(SaveData.GetFreeBattleMedal(cpuId) - oldStageMedalSend, 0, 3);
+                getMedal = Mathf.Clamp(SaveData.GetFreeBattleMedal(cpuId) - oldStageMedalSend, 0, 3);
                 int allMedalCountSend = AllMedalCount();
                 JALNEDOR.GameHistory.InsertBattleFree(cpuId, resultSend, (int)playTime, SaveData.FreeLastSelectGameTime, 
-                    oldStageMedalSend, getCoin, allMedalCountSend, currentCoin - oldCoin, currentCoin, indexString);
+                    oldStageMedalSend, getMedal, allMedalCountSend, currentCoin - oldCoin, currentCoin, indexString);
                 break;
             case BattleType.Board:
                 JALNEDOR.GameHistory.InsertBattleBoard(BoardManager.BoardId, resultSend, (int)playTime, SaveData.BattleBoardPlayerLevel, 

@@ -93,9 +93,9 @@ public class GachaManager : MonoBehaviour
         if (SaveData.Diamond < useDiamond)
         {
             notEnoughDialog.Open();
-            string di = "ダイアモンド";
-            if (Language.NowLanguage == Language.LANGUAGE.English) di = "Diamond";
-            notEnoughText.text = string.Format(Localization.GetText("52"), di);
+            string diamondName = "ダイアモンド";
+            if (Language.NowLanguage == Language.LANGUAGE.English) diamondName = "Diamond";
+            notEnoughText.text = string.Format(Localization.GetText("52"), diamondName);
 
             // On shortfall nothing is drawn or spent; the shop is pointed at the amount needed
             // instead.

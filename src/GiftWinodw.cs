@@ -217,7 +217,7 @@ public class GiftWinodw : MonoBehaviour {
         }
     }
 
-    private void CreateIndex(List<PresentDto> dtoList, List<GiftIndex> indexList)
+    private void CreateIndex(List<PresentDto> dtoList, List<GiftIndex> targetList)
     {
         if (this == null) { return; }
 
@@ -234,7 +234,7 @@ public class GiftWinodw : MonoBehaviour {
             GiftIndex index = Instantiate<GiftIndex>(indexOriginal);
             index.transform.parent = indexOriginal.transform.parent;
             index.transform.localScale = indexOriginal.transform.localScale;
-            index.transform.localPosition = indexOriginal.transform.localPosition + Vector3.down * indexHeight * indexList.Count;
+            index.transform.localPosition = indexOriginal.transform.localPosition + Vector3.down * indexHeight * targetList.Count;
             index.gameObject.SetActive(true);
 
 
@@ -274,7 +274,7 @@ public class GiftWinodw : MonoBehaviour {
                 index.getButton.gameObject.SetActive(false);
             }
 
-            indexList.Add(index);
+            targetList.Add(index);
         }
     }
 

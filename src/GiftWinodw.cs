@@ -249,12 +249,10 @@ public class GiftWinodw : MonoBehaviour {
             index.getCountLabel.text = index.elementVolume.ToString();
 
             DateTime insertTime = dtoList[i].Start;
-            string insertTimeStr = insertTime.ToString("yyyy-MM-dd HH:mm:ss");
-            index.insertTimeLabel.text = insertTimeStr;
+            index.insertTimeLabel.text = insertTime.ToString("yyyy-MM-dd HH:mm:ss");
 
             DateTime getTime = dtoList[i].Start;
-            string getTimeStr = getTime.ToString("yyyy-MM-dd HH:mm:ss");
-            index.getTimeLabel.text = getTimeStr;
+            index.getTimeLabel.text = getTime.ToString("yyyy-MM-dd HH:mm:ss");
 
             // Throws if the template icon has no sprite assigned.
             if (string.IsNullOrEmpty(index.icon.sprite.name))

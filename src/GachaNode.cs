@@ -106,32 +106,32 @@ public class GachaNode : MonoBehaviour
 
         gachaPlay = (getRacketIds.Count > 0);
 
-        int racketCount = 0;
-        bool oneMoreFlag = false;
+        int remainingDraws = 0;
+        bool canDrawEleven = false;
         // Adds up how many more levels the pool can still take: a new racket gives 10, an owned
         // one 10 minus its skill level. The eleven draw is offered only when 11 or more remain.
         for (int i = 0; i < getRacketIds.Count; i++)
         {
             if (SaveData.GetRacketLevel(getRacketIds[i]) == 0)
             {
-                racketCount += 10;
+                remainingDraws += 10;
             }
             else if (SaveData.GetRacketSkillLevel(getRacketIds[i]) < 10)
             {
-                racketCount += 10 - SaveData.GetRacketSkillLevel(getRacketIds[i]);
+                remainingDraws += 10 - SaveData.GetRacketSkillLevel(getRacketIds[i]);
             }
-            if (racketCount >= 11)
+            if (remainingDraws >= 11)
             {
-                oneMoreFlag = true;
+                canDrawEleven = true;
                 break;
             }
         }
 
-        gachaButton11.gameObject.SetActive(oneMoreFlag);
-        soldOut11.gameObject.SetActive(oneMoreFlag == false);
-        if (oneMoreFlag)
+        gachaButton11.gameObject.SetActive(canDrawEleven);
+        soldOut11.gameObject.SetActive(canDrawEleven == false);
+        if (canDrawEleven)
             useDiamondText11.text = (gachaMst.useDiamond * 10).ToString();
-        elevenGachaPlay = oneMoreFlag;
+        elevenGachaPlay = canDrawEleven;
     }
 
     public void GachaRemainingChange()

@@ -136,7 +136,7 @@ public class GameController : MonoBehaviour
 
         // Passed to ServeSet as waitSkip, so the 1.5 s pre-serve wait runs only in Tutorial and
         // BonusMode; the other modes serve without it.
-        bool isTimeScalePlay = true;
+        bool skipServeWait = true;
 
         switch (BattleTypeSet) 
         {
@@ -170,14 +170,14 @@ public class GameController : MonoBehaviour
                 // must be set before the ServeSet call below reads it.
                 tutorialManager.TutorialStart(() => TitleMove());
 
-                isTimeScalePlay = false;
+                skipServeWait = false;
                 break;
             case BattleType.BonusMode:
                 pointCount = 21;
                 maxGameCount = 3;
                 player2.cpuId = MstData.CpuIdFromMstNumber(0);
                 FirstServerIsPlayer1 = false;
-                isTimeScalePlay = false;
+                skipServeWait = false;
                 // Bonus mode ends on time, not score: BonusStageRalyEnd compares playTime with
                 // this 40 s limit after each rally.
                 maxPlayTime = 40f;
@@ -223,7 +223,7 @@ public class GameController : MonoBehaviour
         serverIsPlayer1 = FirstServerIsPlayer1;
         hitIsPlayer1 = serverIsPlayer1;
         //プレイヤーをサーブ側に設定
-        ServeSet(serverIsPlayer1, false, isTimeScalePlay);
+        ServeSet(serverIsPlayer1, false, skipServeWait);
         SoundManager.PlayMe(SoundName.Se.ME_GameStart, 0.2f);
 
         if (BattleTypeSet == BattleType.Board)

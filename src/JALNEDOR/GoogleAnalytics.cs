@@ -154,7 +154,7 @@ namespace JALNEDOR
         {
             // The product fields take the index as a prefix. For example, index 1 gives "&pr1id",
             // "&pr1nm", "&pr1pr" and "&pr1qt".
-            var suffix = "&pr" + productIndex;
+            var prefix = "&pr" + productIndex;
             var url = "https://www.google-analytics.com/collect" +
                 "?v=" + "1" +
                 "&ul=" + WWW.EscapeURL(Application.systemLanguage.ToString()) +
@@ -174,10 +174,10 @@ namespace JALNEDOR
 
                 (string.IsNullOrEmpty(cu) ? string.Empty : "&cu=" + cu) +//通貨コード
 
-                suffix + "id=" + WWW.EscapeURL(sku) +//選択した商品のID(SKU or SKU.OS)
-                suffix + "nm=" + WWW.EscapeURL(itemName) +//選択した商品の名前
-                suffix + "pr=" + WWW.EscapeURL(price) +//商品の単価
-                suffix + "qt=" + WWW.EscapeURL(itemNum) +//商品の個数
+                prefix + "id=" + WWW.EscapeURL(sku) +//選択した商品のID(SKU or SKU.OS)
+                prefix + "nm=" + WWW.EscapeURL(itemName) +//選択した商品の名前
+                prefix + "pr=" + WWW.EscapeURL(price) +//商品の単価
+                prefix + "qt=" + WWW.EscapeURL(itemNum) +//商品の個数
 
                 "&ta=" + "Google%20Store" +
                 "&ti=" + WWW.EscapeURL(transactionId) +//TransactionID

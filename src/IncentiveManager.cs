@@ -44,11 +44,11 @@ public class IncentiveManager : IncentiveController
 
     private void ShowDilog(IncentiveController ic)
     {
-        IncentiveDto ctrl = ic.IncentiveDto;
+        IncentiveDto dto = ic.IncentiveDto;
 
-        titleText.text = ctrl.title;
-        messageText.text = ctrl.message;
-        yesButtonText.text = ctrl.textOk;
+        titleText.text = dto.title;
+        messageText.text = dto.message;
+        yesButtonText.text = dto.textOk;
 
         incentiveDialog.gameObject.SetActive(true);
     }
@@ -75,19 +75,19 @@ public class IncentiveManager : IncentiveController
     private void GiftItem()
     {
         if (IncentiveDto == null) { return; }
-        string bkName = string.Empty;
+        string giftName = string.Empty;
         switch (IncentiveDto.incentiveType)
         {
             case 1:
                 SaveData.Diamond += IncentiveDto.incentiveVolume;
-                bkName = "Diamond";
+                giftName = "Diamond";
                 break;
             case 2:
                 SaveData.Coin += IncentiveDto.incentiveVolume;
-                bkName = "Coin";
+                giftName = "Coin";
                 break;
         }
 
-        Debug.Log("付与:" + bkName + " +" + IncentiveDto.incentiveVolume);
+        Debug.Log("付与:" + giftName + " +" + IncentiveDto.incentiveVolume);
     }
 }

@@ -160,13 +160,13 @@ namespace JALNEDOR
             }
 
             //Gmailの＠以下をgmail.comに変更
-            int i = _gmailInputField.text.IndexOf("@");
-            if (i > 0)
+            int atIndex = _gmailInputField.text.IndexOf("@");
+            if (atIndex > 0)
             {
-                _gmailInputField.text = _gmailInputField.text.Substring(0, i);
+                _gmailInputField.text = _gmailInputField.text.Substring(0, atIndex);
                 _gmailInputField.text += "@gmail.com";
             }
-            else if (i == 0)
+            else if (atIndex == 0)
             {
                 ErrorGmail();
                 return;
@@ -176,30 +176,30 @@ namespace JALNEDOR
                 _gmailInputField.text += "@gmail.com";
             }
 
-            string searchWord = Application.productName;
+            string subject = Application.productName;
             if (_dropdown != null)
             {
                 // The subject gets the selected category label, e.g. "AppName 【label】".
-                searchWord += " 【" + _dropdown.captionText.text + "】";
+                subject += " 【" + _dropdown.captionText.text + "】";
             }
 
-            string disgnostic = SystemInfo.deviceModel;
+            string deviceModel = SystemInfo.deviceModel;
 
-            string CategoryValue = string.Empty;
+            string categoryValue = string.Empty;
             // Looks up the category body by matching the visible caption text against the keys, so
             // keys must be unique and match the labels exactly.
             for (int index = 0, len = Category.Length; index < len; index++)
             {
                 if (_dropdown != null && Category[index].Key == _dropdown.captionText.text)
                 {
-                    CategoryValue = Category[index].Value;
+                    categoryValue = Category[index].Value;
                     break;
                 }
             }
 
-            // An unmatched caption leaves CategoryValue empty and the body starts with blank
+            // An unmatched caption leaves categoryValue empty and the body starts with blank
             // lines.
-            string message = CategoryValue
+            string message = categoryValue
             + Environment.NewLine + Environment.NewLine + Caution
             + Environment.NewLine + Environment.NewLine;
 
@@ -211,13 +211,13 @@ namespace JALNEDOR
             message += "UserID   : " + SaveData.GenerateId + Environment.NewLine;
             message += "Ver      : " + Application.version + Environment.NewLine;
             message += "OS       : " + SystemInfo.operatingSystem + Environment.NewLine;
-            message += "Device   : " + disgnostic + Environment.NewLine;
+            message += "Device   : " + deviceModel + Environment.NewLine;
             message += "Language : " + Application.systemLanguage.ToString() + Environment.NewLine;
 
             // Both parts are percent-encoded so newlines, spaces and '&' survive inside the mailto
             // query.
             message = Uri.EscapeDataString(message);
-            searchWord = Uri.EscapeDataString(searchWord);
+            subject = Uri.EscapeDataString(subject);
 
             // With no recipient configured, nothing is opened.
             if (string.IsNullOrEmpty(MailAddress))
@@ -225,7 +225,7 @@ namespace JALNEDOR
                 return;
             }
 
-            Application.OpenURL("mailto:" + MailAddress + "?subject=" + (string.IsNullOrEmpty(searchWord) ? string.Empty : searchWord) + "&body=" + (string.IsNullOrEmpty(message) ? string.Empty : message));
+            Application.OpenURL("mailto:" + MailAddress + "?subject=" + (string.IsNullOrEmpty(subject) ? string.Empty : subject) + "&body=" + (string.IsNullOrEmpty(message) ? string.Empty : message));
         }
 
         public virtual void OnValueChangedDropDown(int result)

@@ -41,10 +41,8 @@ namespace JALNEDOR
         static public void InsertBattleFree(int enemy_id, int result, int play_time, int game_select_time, int old_medal, int get_medal, int all_medal, int get_coin, int all_coin, string user_racket_data, Action<JsonBase> success = null, Action failure = null)
         {
             // A true result means skip: history is sent only when SendHistoryCheck returns false.
-            var sendCheck = SaveData.SendHistoryCheck();
-
             //履歴送信をしない場合返す
-            if (sendCheck)
+            if (SaveData.SendHistoryCheck())
             {
 
                 return;
@@ -58,10 +56,8 @@ namespace JALNEDOR
         /// </summary>
         static public void InsertBattleBoard(int board_id, int result, int play_time, int player_level, int get_coin, int all_coin, string user_racket_data, Action<JsonBase> success = null, Action failure = null)
         {
-            var sendCheck = SaveData.SendHistoryCheck();
-
             //履歴送信をしない場合返す
-            if (sendCheck)
+            if (SaveData.SendHistoryCheck())
             {
 
                 return;
@@ -74,10 +70,8 @@ namespace JALNEDOR
         /// </summary>
         static public void InsertDiamondGet(string type_name, int type_id, int get_num, int rest_num, int sub_int, string sub_string, Action<JsonBase> success = null, Action failure = null)
         {
-            var sendCheck = SaveData.SendHistoryCheck();
-
             //履歴送信をしない場合返す
-            if (sendCheck)
+            if (SaveData.SendHistoryCheck())
             {
                 
                 return;
@@ -91,10 +85,8 @@ namespace JALNEDOR
         /// </summary>
         static public void InsertDiamondUse(string type_name, int type_id, int use_num, int rest_num, int sub_int, string sub_string, Action<JsonBase> success = null, Action failure = null)
         {
-            var sendCheck = SaveData.SendHistoryCheck();
-
             //履歴送信をしない場合返す
-            if (sendCheck)
+            if (SaveData.SendHistoryCheck())
             {
                 
                 return;
@@ -117,10 +109,8 @@ namespace JALNEDOR
         /// </summary>
         static public void InsertGacha(int gacha_id, int racket_id, int racket_skill_level, int gacha_count, int use_num, int rest_num, int sub_int, string sub_string, Action<JsonBase> success = null, Action failure = null)
         {
-            var sendCheck = SaveData.SendHistoryCheck();
-
             //履歴送信をしない場合返す
-            if (sendCheck)
+            if (SaveData.SendHistoryCheck())
             {
                 
                 return;
@@ -133,10 +123,8 @@ namespace JALNEDOR
         /// </summary>
         static public void DailyUserData(Action<JsonBase> success = null, Action failure = null)
         {
-            var sendCheck = SaveData.SendHistoryCheck();
-
             //履歴送信をしない場合返す
-            if (sendCheck)
+            if (SaveData.SendHistoryCheck())
             {
                 
                 return;
@@ -163,10 +151,8 @@ namespace JALNEDOR
         /// </summary>
         static public void InsertDailySale(int get_type, int get_id, int count, int use_type, int use_num , int rest_num, int sub_int, string sub_string, Action<JsonBase> success = null, Action failure = null)
         {
-            var sendCheck = SaveData.SendHistoryCheck();
-
             //履歴送信をしない場合返す
-            if (sendCheck)
+            if (SaveData.SendHistoryCheck())
             {
 
                 return;
@@ -179,10 +165,8 @@ namespace JALNEDOR
         /// </summary>
         public static void SendHstTutorial(Action<JsonBase> success = null, Action failure = null)
         {
-            var sendCheck = SaveData.SendHistoryCheck();
-
             //履歴送信をしない場合返す
-            if (sendCheck)
+            if (SaveData.SendHistoryCheck())
             {
                 return;
             }

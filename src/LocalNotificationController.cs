@@ -106,14 +106,14 @@ public class LocalNotificationController : MonoBehaviour
             new NotificationMaster(Use2, Time2, Title2JP, Title2EN, Message2JP, Message2EN),
         };
 
-        string title = AppTitleJP;
+        string appTitle = AppTitleJP;
         if (Language.NowLanguage == Language.LANGUAGE.Japanese)
         {
-            title = AppTitleJP;
+            appTitle = AppTitleJP;
         }
         else
         {
-            title = AppTitleEN;
+            appTitle = AppTitleEN;
         }
 
         int badge = 0;
@@ -135,22 +135,22 @@ public class LocalNotificationController : MonoBehaviour
             }
 
             string message = string.Empty;
-            string title2 = string.Empty;
+            string title = string.Empty;
             if (Language.NowLanguage == Language.LANGUAGE.Japanese)
             {
-                title2 = m.titleJP;
+                title = m.titleJP;
                 message = m.messageJP;
             }
             else
             {
-                title2 = m.titleEN;
+                title = m.titleEN;
                 message = m.messageEN;
             }
 
             // Badge counts only scheduled notifications, but ReserveNotification does not pass it
             // on.
             badge++;
-            ReserveNotification(title2, message, m.timeSeconds, badge);
+            ReserveNotification(title, message, m.timeSeconds, badge);
         }
     }
 

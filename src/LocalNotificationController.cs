@@ -126,10 +126,9 @@ public class LocalNotificationController : MonoBehaviour
                 continue;
             }
 
-            int sec = m.timeSeconds;
             // A timer at or below zero is skipped; this drops the login reminder once the bonus is
             // already claimable.
-            if (sec <= 0)
+            if (m.timeSeconds <= 0)
             {
                 continue;
             }

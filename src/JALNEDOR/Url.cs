@@ -21,22 +21,22 @@ namespace JALNEDOR
             public string Url
             {
                 get {
-                    var t = _android;
+                    var platform = _android;
 #if UNITY_ANDROID && !UNITY_EDITOR
-            t = _android;
+            platform = _android;
 #elif UNITY_IPHONE && !UNITY_EDITOR
-                    t = _ios;
+                    platform = _ios;
 #endif
-                    if (t == null) {
+                    if (platform == null) {
                         Debug.LogError("AAA");
                         if (_android == null) {
                             Debug.LogError("BBB");
                         }
                     }
                     // beta or production
-                    if (t._testMode)
-                        return t._testing;
-                    return t._production;
+                    if (platform._testMode)
+                        return platform._testing;
+                    return platform._production;
                 }
             }
             [Serializable]

@@ -142,11 +142,11 @@ public class LoginBonusManager : MonoBehaviour {
 			//---ログボ獲得---//
 			DLB receiveLB = LoginBonusList[SaveData.ContinuousLoginSub - 1];
 			int type = (int)receiveLB.giftType;
-			int num = receiveLB.giftNum;
+			int giftNum = receiveLB.giftNum;
 
 			//Log
 			string itemNameString = string.Empty;
-			lastGetCoinNum = num;
+			lastGetCoinNum = giftNum;
 			switch(Language.NowLanguage) {
 			case Language.LANGUAGE.Japanese:
 				itemNameString = jpItemNameString[type];
@@ -162,7 +162,7 @@ public class LoginBonusManager : MonoBehaviour {
 			//---出力部---//
 			switch ((GiftType)type) {
 			case GiftType.Diamond1:
-				SaveData.DiamondAdd(num);
+				SaveData.DiamondAdd(giftNum);
 				break;
 			}
 			
@@ -170,10 +170,10 @@ public class LoginBonusManager : MonoBehaviour {
 			if (!loginBonusDialog.activeSelf)
 				loginBonusDialog.SetActive(true);
 			
-			Debug.Log("<color=#e0ffff>【ログインボーナス】" + itemNameString + "を" + num + "個入手</color>");
+			Debug.Log("<color=#e0ffff>【ログインボーナス】" + itemNameString + "を" + giftNum + "個入手</color>");
 
 			//---ゲーム履歴---//
-			GameHistory.InsertDiamondGet("ログインボーナス", 1, num, SaveData.Diamond, 0, string.Empty, null, null);
+			GameHistory.InsertDiamondGet("ログインボーナス", 1, giftNum, SaveData.Diamond, 0, string.Empty, null, null);
 		}
 
 		// Zero-based day within the week from the total streak, so a streak of 7 or 14 maps to 6
@@ -240,9 +240,9 @@ public class LoginBonusManager : MonoBehaviour {
 				//LoginRestTimerを再計算
 				System.DateTime serverDT = System.DateTime.Parse(json.serverDateTime);	//アクセス時点のサーバー時間
 				//---今日の0時---//
-				System.DateTime today = serverDT + new System.TimeSpan(1, 0, 0, 0);     //サーバー時間の次の日の0時
-				today = new System.DateTime(today.Year, today.Month, today.Day, 0, 0, 0);  
-				LoginRestTimer = (float)(today - serverDT).TotalSeconds;
+				System.DateTime nextMidnight = serverDT + new System.TimeSpan(1, 0, 0, 0);     //サーバー時間の次の日の0時
+				nextMidnight = new System.DateTime(nextMidnight.Year, nextMidnight.Month, nextMidnight.Day, 0, 0, 0);  
+				LoginRestTimer = (float)(nextMidnight - serverDT).TotalSeconds;
 
 				//---データチェック---//
 				if(json.user == null || string.IsNullOrEmpty(json.user.generateId)) {
@@ -266,15 +266,15 @@ public class LoginBonusManager : MonoBehaviour {
 	/// The seven-day table is rebuilt on every call, so the doubling flag is re-read each time.
 	/// </summary>
 	public void LoginBonusGet() {
-		List<DLB> testList = new List<DLB>();
-		testList.Add(new DLB(GiftType.Diamond1,500));
-		testList.Add(new DLB(GiftType.Diamond1,500));
-		testList.Add(new DLB(GiftType.Diamond1,500));
-		testList.Add(new DLB(GiftType.Diamond1,1000));
-		testList.Add(new DLB(GiftType.Diamond1,500));
-		testList.Add(new DLB(GiftType.Diamond1,500));
-		testList.Add(new DLB(GiftType.Diamond1,1500));
-		LoginBonusManager.LoginBonusList = testList;
+		List<DLB> bonusList = new List<DLB>();
+		bonusList.Add(new DLB(GiftType.Diamond1,500));
+		bonusList.Add(new DLB(GiftType.Diamond1,500));
+		bonusList.Add(new DLB(GiftType.Diamond1,500));
+		bonusList.Add(new DLB(GiftType.Diamond1,1000));
+		bonusList.Add(new DLB(GiftType.Diamond1,500));
+		bonusList.Add(new DLB(GiftType.Diamond1,500));
+		bonusList.Add(new DLB(GiftType.Diamond1,1500));
+		LoginBonusManager.LoginBonusList = bonusList;
 
 		loginBonusIconOriginal.gameObject.SetActive(false);
 		// Icons are cloned only once; later calls reuse them even if the list length changed.

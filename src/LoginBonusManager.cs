@@ -80,7 +80,7 @@ public class LoginBonusManager : MonoBehaviour {
 	/// Amount granted by the last login, which is paid again when a video ad is watched, so the ad
 	/// bonus equals the day's reward including any doubling.
 	/// </summary>
-	private int lastGetCoinNum;
+	private int lastGetDiamondNum;
 
 	[SerializeField]
 	private GameObject hintAdMobDialog;
@@ -146,7 +146,7 @@ public class LoginBonusManager : MonoBehaviour {
 
 			//Log
 			string itemNameString = string.Empty;
-			lastGetCoinNum = giftNum;
+			lastGetDiamondNum = giftNum;
 			switch(Language.NowLanguage) {
 			case Language.LANGUAGE.Japanese:
 				itemNameString = jpItemNameString[type];
@@ -333,16 +333,16 @@ public class LoginBonusManager : MonoBehaviour {
 		//---報酬処理---//
 		if(videoShown) {
 			videoShown = false;
-			SaveData.DiamondAdd(lastGetCoinNum);
+			SaveData.DiamondAdd(lastGetDiamondNum);
 
 			//---ゲーム履歴---//
-			GameHistory.InsertDiamondGet("ログインボーナスおかわり", 2, lastGetCoinNum, SaveData.Diamond, 0, string.Empty, null, null);
+			GameHistory.InsertDiamondGet("ログインボーナスおかわり", 2, lastGetDiamondNum, SaveData.Diamond, 0, string.Empty, null, null);
 
 			hintAdMobDialog.gameObject.SetActive(false);
 			loginBonusDialog.gameObject.SetActive(false);
 			rewardGetDialog.gameObject.SetActive(true);
 			if(rewardGetNumText != null) {
-				rewardGetNumText.text = lastGetCoinNum.ToString();
+				rewardGetNumText.text = lastGetDiamondNum.ToString();
 			}
 
 			//---オンラインゲーム用トラッキング---//

@@ -138,8 +138,7 @@ public class MainManager : MonoBehaviour
 
         // Estimated server time is the last fetched time plus unscaled seconds counted since then,
         // cut to whole seconds.
-        DateTime returntime = LastGetTime + new TimeSpan(0, 0, (int)LastTimeFixCount);
-        return returntime;
+        return LastGetTime + new TimeSpan(0, 0, (int)LastTimeFixCount);
     }
 
     private void UserCheck(Action<bool> checkEndAction)

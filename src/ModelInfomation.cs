@@ -12,8 +12,8 @@ public class ModelInfomation : MonoBehaviour
     {
         // Another object with the same tag means a copy already survives scene loads; this newer
         // one is removed.
-        GameObject[] obj = GameObject.FindGameObjectsWithTag(gameObject.tag);
-        if (obj.Length >= 2)
+        GameObject[] sameTagObjects = GameObject.FindGameObjectsWithTag(gameObject.tag);
+        if (sameTagObjects.Length >= 2)
         {
             Destroy(gameObject);
         }

@@ -174,12 +174,12 @@ public class PurchaseShopManager : MonoBehaviour
             purchaseShopButtonList = new List<PurchaseShop>();
             purchaseShopButtonOriginal.gameObject.SetActive(false);
             for (int i = 0; i < 6; i++) {
-                var obj = Instantiate(purchaseShopButtonOriginal);
-                obj.transform.SetParent(purchaseShopButtonOriginal.transform.parent);
-                obj.transform.localScale = purchaseShopButtonOriginal.transform.localScale;
-                obj.transform.position = purchaseShopButtonOriginal.transform.position;
-                obj.gameObject.SetActive(true);
-                purchaseShopButtonList.Add(obj);
+                var button = Instantiate(purchaseShopButtonOriginal);
+                button.transform.SetParent(purchaseShopButtonOriginal.transform.parent);
+                button.transform.localScale = purchaseShopButtonOriginal.transform.localScale;
+                button.transform.position = purchaseShopButtonOriginal.transform.position;
+                button.gameObject.SetActive(true);
+                purchaseShopButtonList.Add(button);
             }
         }
 

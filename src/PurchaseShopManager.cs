@@ -338,13 +338,13 @@ public class PurchaseShopManager : MonoBehaviour
         int index = (int)productId;
         switch (GetTypeArray[index]) {
             case PurchaseGetType.Diamond:
-                success.Initialize(spriteList[index], Language.NowLanguage == 0 ? "ダイヤ" : "Diamond", GetArray[index][0]);
+                success.Initialize(spriteList[index], Language.NowLanguage == Language.LANGUAGE.Japanese ? "ダイヤ" : "Diamond", GetArray[index][0]);
                 break;
             case PurchaseGetType.SpecialSale:
                 try {
-                    success.InitializeRewardDouble(saleSpriteList[0], GetArray[index][0], saleSpriteList[1], GetArray[index][1], Language.NowLanguage == 0 ? "スペシャルセール" : "Special Sale");
+                    success.InitializeRewardDouble(saleSpriteList[0], GetArray[index][0], saleSpriteList[1], GetArray[index][1], Language.NowLanguage == Language.LANGUAGE.Japanese ? "スペシャルセール" : "Special Sale");
                 } catch {
-                    success.Initialize(spriteList[0], Language.NowLanguage == 0 ? "ダイヤ" : "Diamond", GetArray[0][0]);
+                    success.Initialize(spriteList[0], Language.NowLanguage == Language.LANGUAGE.Japanese ? "ダイヤ" : "Diamond", GetArray[0][0]);
                 }
                 break;
             case PurchaseGetType.ResultCoinTwice:

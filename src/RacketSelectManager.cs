@@ -206,11 +206,11 @@ public class RacketSelectManager : MonoBehaviour {
         bool networkOn = false;
 
         // Server time is preferred so that changing the device clock cannot skip the wait.
-        string boolStr = MainManager.Instance.GetNowDateTime(out networkOn).ToString();
+        string nowTimeStr = MainManager.Instance.GetNowDateTime(out networkOn).ToString();
 
         if (networkOn) {
             // Round-trips through ToString and Parse, so both use the current culture's format.
-            checkTime = DateTime.Parse(boolStr);
+            checkTime = DateTime.Parse(nowTimeStr);
             this.levelUpVideoImage.gameObject.SetActive(true);
         }
         else {
@@ -228,15 +228,15 @@ public class RacketSelectManager : MonoBehaviour {
 
         // The saved watch time plus one hour is the next time the video becomes available.
         DateTime saveTime = DateTime.Parse(saveTimeStr) + new TimeSpan(0, 1, 0, 0);
-        bool set = checkTime > saveTime;
+        bool videoReady = checkTime > saveTime;
 
-        if (!set) {
+        if (!videoReady) {
             // Example: watched at 10:00 and checked at 10:20 gives 2400 seconds left.
             timeCount = (float)(saveTime - checkTime).TotalSeconds;
             this.videoTimeCountText.text = TimeCheck.TimeStringCheck((int)timeCount, true);
         }
 
-        LevelUpVidoActivesSet(set);
+        LevelUpVidoActivesSet(videoReady);
     }
 
     /// <summary>
@@ -264,12 +264,12 @@ public class RacketSelectManager : MonoBehaviour {
     public void LevelUpVideoShow () {
         // 動画を視聴した時刻を取得する
         bool networkOn = false;
-        string boolStr = MainManager.Instance.GetNowDateTime(out networkOn).ToString();
+        string nowTimeStr = MainManager.Instance.GetNowDateTime(out networkOn).ToString();
 
         if (networkOn) {
             // The watch time is taken before playback, so the hour counts from when the video
             // started.
-            this.videoLookTime = boolStr;
+            this.videoLookTime = nowTimeStr;
         }
         else {
             Debug.Log("通信失敗");

@@ -94,7 +94,7 @@ public class RecordManager : MonoBehaviour
 
             return failedString;
         }
-        float percent = ((float)valueCount / (float)maxCount);
+        float percent = (valueCount / maxCount);
         // Floor keeps the value from ever rounding up to a higher percentage.
         float nextPointData = Mathf.Floor(percent * 10000);
         nextPointData /= 100;

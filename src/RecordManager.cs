@@ -94,18 +94,18 @@ public class RecordManager : MonoBehaviour
 
             return failedString;
         }
-        float percent = (valueCount / maxCount);
+        float ratio = (valueCount / maxCount);
         // Floor keeps the value from ever rounding up to a higher percentage.
-        float nextPointData = Mathf.Floor(percent * 10000);
-        nextPointData /= 100;
-        return nextPointData.ToString() + "%";
+        float flooredPercent = Mathf.Floor(ratio * 10000);
+        flooredPercent /= 100;
+        return flooredPercent.ToString() + "%";
     }
 
     /// <summary>
     /// Average rally is the total divided by the number of checks, rounded down to two decimals,
     /// e.g. 10 over 3 gives 3.33.
     /// </summary>
-    private string GetAverage(float maxCount, float checkCount)
+    private string GetAverage(float totalCount, float checkCount)
     {
         string countString = "回";
         if(Language.NowLanguage == Language.LANGUAGE.English)
@@ -113,15 +113,15 @@ public class RecordManager : MonoBehaviour
             countString = "count";
         }
         string failedString = 0 + countString;
-        if (maxCount == 0f || checkCount == 0f)
+        if (totalCount == 0f || checkCount == 0f)
         {
 
             return failedString;
         }
-        float percent = (maxCount / checkCount);
-        float nextPointData = Mathf.Floor(percent * 100);
-        nextPointData /= 100;
-        return nextPointData.ToString() + countString;
+        float average = (totalCount / checkCount);
+        float flooredAverage = Mathf.Floor(average * 100);
+        flooredAverage /= 100;
+        return flooredAverage.ToString() + countString;
     }
 
     // 遊んだデータの初期化

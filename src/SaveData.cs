@@ -239,21 +239,21 @@ public class SaveData
 
     static public int ExpCheckLevel()
     {
-        int key = 0;
+        int level = 0;
         int[] needExp = MstData.BattleBoardNeedExp;
         for (int i = 0; i < needExp.Length; i++)
         {
-            key = i;
+            level = i;
             if (BattleBoardPlayerExp < needExp[i])
             {
                 break;
             }
         }
-        if (key >= needExp.Length - 1 && BattleBoardPlayerExp >= needExp[needExp.Length - 1])
+        if (level >= needExp.Length - 1 && BattleBoardPlayerExp >= needExp[needExp.Length - 1])
         {
-            key = needExp.Length;
+            level = needExp.Length;
         }
-        return key;
+        return level;
     }
     //セーブキー
     private const string BattleBoardPlayerLevelSave = "BattleBoardPlayerLevelSave";

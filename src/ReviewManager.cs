@@ -118,7 +118,7 @@ public class ReviewManager : MonoBehaviour
 
         // Checked after the counters are bumped, so visits made before the tutorial ends still
         // count toward the threshold.
-        if (SaveData.TutorialEnd == 0)
+        if (SaveData.TutorialEnd == (int)FlagName.Off)
         {
             return false;
         }

@@ -134,10 +134,10 @@ public class RateDialog : MonoBehaviour
     public void RatePositive()
     {
         //ユーザーがレビューにアクセスしたか
-        SaveData.AppRateFlg = 1;
+        SaveData.AppRateFlg = (int)FlagName.On;
 
         //ユーザーが1回目のレビューにアクセスしたか
-        SaveData.FirstAppRateFlg = 1;
+        SaveData.FirstAppRateFlg = (int)FlagName.On;
 
         // The flags are saved before the store opens, because leaving the app may end the process
         // before PlayerPrefs would otherwise be written.
@@ -151,7 +151,7 @@ public class RateDialog : MonoBehaviour
     public void RateNegative()
     {
         //ユーザーがレビューにアクセスしたか
-        SaveData.AppRateFlg = 1;
+        SaveData.AppRateFlg = (int)FlagName.On;
 
         PlayerPrefs.Save();
         this.gameObject.SetActive(false);

@@ -77,8 +77,8 @@ public class RacketSkillAction : MonoBehaviour
                 // The value acts as a percent chance. A value of 30 means a roll below 30 out of
                 // 100 grants the sub-value, so 25 gives 0.25. The roll happens once each time
                 // SkillOn is called.
-                float per = Random.Range(0f, 100f);
-                if (per < skillValue)
+                float roll = Random.Range(0f, 100f);
+                if (roll < skillValue)
                 {
                     racket.skillStaminaRecovery = skillMst.subSkillValue / 100f;
                 }

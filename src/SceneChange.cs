@@ -87,9 +87,9 @@ public class SceneChange
         // Resources/SceneChangeEffect/FadeInOut. If it is missing, Load returns null and
         // Instantiate throws; SceneChangeButton relies on that exception to fall back to the
         // canvas-group effect.
-        Object gameObject = Resources.Load("SceneChangeEffect/FadeInOut");
+        Object prefab = Resources.Load("SceneChangeEffect/FadeInOut");
         // The cast gives null if the asset is not a GameObject, and the next line then throws.
-        GameObject instObject = Object.Instantiate<Object>(gameObject) as GameObject;
+        GameObject instObject = Object.Instantiate<Object>(prefab) as GameObject;
         // The copy is deactivated before it is handed to SceneLoader, so it starts inactive.
         instObject.SetActive(false);
         return instObject.GetComponent<FadeInOut>();
@@ -131,8 +131,8 @@ public class SceneChange
     {
         // This needs a prefab at Resources/SceneChangeEffect/FadeCanvasGroup. A missing asset
         // throws here, as it does for the fade prefab.
-        Object gameObject = Resources.Load("SceneChangeEffect/FadeCanvasGroup");
-        GameObject instObject = Object.Instantiate<Object>(gameObject) as GameObject;
+        Object prefab = Resources.Load("SceneChangeEffect/FadeCanvasGroup");
+        GameObject instObject = Object.Instantiate<Object>(prefab) as GameObject;
         instObject.SetActive(false);
         return instObject.GetComponent<FadeCanvasGroup>();
     }

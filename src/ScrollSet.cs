@@ -25,7 +25,7 @@ public class ScrollSet : MonoBehaviour
         yield return null;
 
         if (!movementTypes.ContainsKey(scrollRect)) { movementTypes[scrollRect] = scrollRect.movementType; }
-        var horizontal = movementTypes[scrollRect];
+        var originalMovementType = movementTypes[scrollRect];
 
         // Unrestricted stops elastic or clamped movement from pulling the content back while it is
         // set directly.
@@ -52,7 +52,7 @@ public class ScrollSet : MonoBehaviour
         // movement type comes back.
         yield return null;
 
-        scrollRect.movementType = horizontal;
+        scrollRect.movementType = originalMovementType;
         movementTypes.Remove(scrollRect);
     }
 
@@ -68,7 +68,7 @@ public class ScrollSet : MonoBehaviour
         yield return null;
 
         if (!movementTypes.ContainsKey(scrollRect)) { movementTypes[scrollRect] = scrollRect.movementType; }
-        var horizontal = movementTypes[scrollRect];
+        var originalMovementType = movementTypes[scrollRect];
 
         scrollRect.movementType = UnityEngine.UI.ScrollRect.MovementType.Unrestricted;
 
@@ -125,7 +125,7 @@ public class ScrollSet : MonoBehaviour
 
         yield return null;
 
-        scrollRect.movementType = horizontal;
+        scrollRect.movementType = originalMovementType;
         movementTypes.Remove(scrollRect);
     }
 
@@ -139,7 +139,7 @@ public class ScrollSet : MonoBehaviour
         yield return null;
 
         if (!movementTypes.ContainsKey(scrollRect)) { movementTypes[scrollRect] = scrollRect.movementType; }
-        var horizontal = movementTypes[scrollRect];
+        var originalMovementType = movementTypes[scrollRect];
 
         scrollRect.movementType = UnityEngine.UI.ScrollRect.MovementType.Unrestricted;
 
@@ -158,7 +158,7 @@ public class ScrollSet : MonoBehaviour
 
         yield return null;
 
-        scrollRect.movementType = horizontal;
+        scrollRect.movementType = originalMovementType;
         movementTypes.Remove(scrollRect);
     }
 
@@ -174,7 +174,7 @@ public class ScrollSet : MonoBehaviour
         yield return null;
 
         if (!movementTypes.ContainsKey(scrollRect)) { movementTypes[scrollRect] = scrollRect.movementType; }
-        var horizontal = movementTypes[scrollRect];
+        var originalMovementType = movementTypes[scrollRect];
 
         scrollRect.movementType = UnityEngine.UI.ScrollRect.MovementType.Unrestricted;
 
@@ -228,7 +228,7 @@ public class ScrollSet : MonoBehaviour
 
         yield return null;
 
-        scrollRect.movementType = horizontal;
+        scrollRect.movementType = originalMovementType;
         movementTypes.Remove(scrollRect);
     }
 }

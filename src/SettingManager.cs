@@ -78,11 +78,11 @@ public class SettingManager : MonoBehaviour
     /// <summary>
     /// BGMのスイッチ表記変更
     /// </summary>
-    private void BGMUiSet(int configSE)
+    private void BGMUiSet(int configBGM)
     {
-        var x = configSE == 1 ? switchCirclePosX : -switchCirclePosX;
+        var x = configBGM == 1 ? switchCirclePosX : -switchCirclePosX;
         bgmSwitchCircle.rectTransform.localPosition = new Vector3(x, 0f, 0f);
-        bgmSwitchChange.color = switchChangeColor[configSE];
+        bgmSwitchChange.color = switchChangeColor[configBGM];
     }
 
     /// <summary>
@@ -111,11 +111,11 @@ public class SettingManager : MonoBehaviour
     /// <summary>
     /// 通知スイッチのUI変更
     /// </summary>
-    private void NotificationUiSet(int configSE)
+    private void NotificationUiSet(int configNotification)
     {
-        var x = configSE == 1 ? switchCirclePosX : -switchCirclePosX;
+        var x = configNotification == 1 ? switchCirclePosX : -switchCirclePosX;
         notificationSwitchCircle.rectTransform.localPosition = new Vector3(x, 0f, 0f);
-        notificationSwitchChange.color = switchChangeColor[configSE];
+        notificationSwitchChange.color = switchChangeColor[configNotification];
     }
 
     /// <summary>

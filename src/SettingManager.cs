@@ -90,9 +90,9 @@ public class SettingManager : MonoBehaviour
     /// </summary>
     public void SEChange()
     {
-        var key = SaveData.ConfigSE == 1 ? 0 : 1;
-        SaveData.ConfigSE = key;
-        SEUiSet(key);
+        var newSetting = SaveData.ConfigSE == 1 ? 0 : 1;
+        SaveData.ConfigSE = newSetting;
+        SEUiSet(newSetting);
         // SoundManager reads the saved config again, so the saved value has to be written first.
         SoundManager.ConfigSet();
     }
@@ -102,9 +102,9 @@ public class SettingManager : MonoBehaviour
     /// </summary>
     public void BGMChange()
     {
-        var key = SaveData.ConfigBGM == 1 ? 0 : 1;
-        SaveData.ConfigBGM = key;
-        BGMUiSet(key);
+        var newSetting = SaveData.ConfigBGM == 1 ? 0 : 1;
+        SaveData.ConfigBGM = newSetting;
+        BGMUiSet(newSetting);
         SoundManager.ConfigSet();
     }
 
@@ -123,9 +123,9 @@ public class SettingManager : MonoBehaviour
     /// </summary>
     public void NotificationChange()
     {
-        var key = SaveData.ConfigNotificatioin == 1 ? 0 : 1;
-        SaveData.ConfigNotificatioin = key;
-        NotificationUiSet(key);
+        var newSetting = SaveData.ConfigNotificatioin == 1 ? 0 : 1;
+        SaveData.ConfigNotificatioin = newSetting;
+        NotificationUiSet(newSetting);
     }
 
     /// <summary>

@@ -29,8 +29,8 @@ public class ExitDialog : MonoBehaviour
 
         ServerUrlButtonUse = ServerSave.ServerUrlButtonUse2;
         ServerButtonUrlString = ServerSave.ServerButtonUrlString2;
-        string[] list = new string[0];
-        string[] listEN = new string[0];
+        string[] titleList = new string[0];
+        string[] titleListEN = new string[0];
         string[] urlList = new string[0];
 
         // Titles, English titles and URLs are parallel lists joined by this character and must
@@ -39,12 +39,12 @@ public class ExitDialog : MonoBehaviour
 
         if (!string.IsNullOrEmpty(ServerSave.ServerButtonTitleString2))
         {
-            list = ServerSave.ServerButtonTitleString2.Split(splitChar);
+            titleList = ServerSave.ServerButtonTitleString2.Split(splitChar);
         }
 
         if (!string.IsNullOrEmpty(ServerSave.ServerButtonTitleStringEN2))
         {
-            listEN = ServerSave.ServerButtonTitleStringEN2.Split(splitChar);
+            titleListEN = ServerSave.ServerButtonTitleStringEN2.Split(splitChar);
         }
 
         if (!string.IsNullOrEmpty(ServerSave.ServerButtonUrlString2))
@@ -53,19 +53,19 @@ public class ExitDialog : MonoBehaviour
         }
 
         // Mismatched counts or no titles at all hide the link button.
-        if (list.Length != listEN.Length
-            || list.Length != urlList.Length
-            || list.Length == 0)
+        if (titleList.Length != titleListEN.Length
+            || titleList.Length != urlList.Length
+            || titleList.Length == 0)
         {
             isFormatError = true;
         }
         else
         {
             // One random index is shared across all three lists, keeping title and URL paired.
-            int randIndex = Random.Range(0, list.Length);
+            int randIndex = Random.Range(0, titleList.Length);
             // Literal "\n" sequences sent by the server are turned into real line breaks.
-            ServerButtonTitleString = list[randIndex].Replace("\\n", "\n");
-            ServerButtonTitleStringEN = listEN[randIndex].Replace("\\n", "\n");
+            ServerButtonTitleString = titleList[randIndex].Replace("\\n", "\n");
+            ServerButtonTitleStringEN = titleListEN[randIndex].Replace("\\n", "\n");
             // Literal and real CRLF sequences and literal "\n" are removed from the URL.
             ServerButtonUrlString = urlList[randIndex].Replace("\\r\\n", string.Empty)
                                                         .Replace("\r\n", string.Empty)

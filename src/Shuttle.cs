@@ -246,13 +246,13 @@ public class Shuttle : MonoBehaviour
                 moveCheck = false;
                 // A small push back against the direction of travel, with spin, makes the shuttle
                 // drop off the net.
-                float x = 0.01f;
+                float push = 0.01f;
                 if(moveEndPos.z > moveStartPos.z)
                 {
-                    x *= -1;
+                    push *= -1;
                 }
-                myRd.AddForce(new Vector3(0, 0, x), ForceMode.Impulse);
-                myRd.AddTorque(new Vector3(x * 600f, 0, 0), ForceMode.Impulse);
+                myRd.AddForce(new Vector3(0, 0, push), ForceMode.Impulse);
+                myRd.AddTorque(new Vector3(push * 600f, 0, 0), ForceMode.Impulse);
             }
             shuttleNetEffe.gameObject.SetActive(on);
         }

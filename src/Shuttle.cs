@@ -215,15 +215,15 @@ public class Shuttle : MonoBehaviour
 
     public bool ShuttleMoveCheck()
     {
-        bool moveEnd = false;
+        bool stopped = false;
         if(transform.position.y <= 0f || MoveEnd)
         {
-            moveEnd = true;
+            stopped = true;
             myRd.isKinematic = true;
             moveCheck = false;
             shuttleLangingEffe.gameObject.SetActive(true);
         }
-        return moveEnd;
+        return stopped;
     }
 
     void ShuttleRigidChange(bool on)

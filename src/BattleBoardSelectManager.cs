@@ -88,7 +88,7 @@ public class BattleBoardSelectManager : MonoBehaviour
         int gaugeCount = gaugeMaxExp - gaugeMinExp;
         int gaugeExpAmount = SaveData.BattleBoardPlayerExp - gaugeMinExp;
         //--------
-        GaugeAction.GaugeFilAamout(gaugeExpAmount, gaugeCount, playerExpImage);
+        GaugeAction.GaugeFillAmount(gaugeExpAmount, gaugeCount, playerExpImage);
     }
     /// <summary>
     /// The old nodes are destroyed before the coroutine builds new ones; otherwise each refresh

@@ -91,10 +91,10 @@ public class BoardManager : MonoBehaviour
         else { maxGaugeExp = minGaugeExp; }
         int difference = maxGaugeExp - minGaugeExp;
         float checkExpValue = nowExp - minGaugeExp; //経験値の値
-        GaugeAction.GaugeFilAamout(checkExpValue, difference, addMeter);
+        GaugeAction.GaugeFillAmount(checkExpValue, difference, addMeter);
         float checkExp = oldExp;
         checkExpValue = checkExp - minGaugeExp; //経験値の値
-        GaugeAction.GaugeFilAamout(checkExpValue, difference, meter);
+        GaugeAction.GaugeFillAmount(checkExpValue, difference, meter);
         yield return new WaitForSeconds(1);
         int count = 0;
         while (checkExp < nowExp)
@@ -103,7 +103,7 @@ public class BoardManager : MonoBehaviour
             // Exp rises by expGaugeSpeed per frame, so the climb depends on frame rate.
             checkExp += 1 * expGaugeSpeed;
             checkExpValue = checkExp - minGaugeExp; //経験値の値
-            GaugeAction.GaugeFilAamout(checkExpValue, difference, meter);
+            GaugeAction.GaugeFillAmount(checkExpValue, difference, meter);
             yield return null;
             if(maxGaugeExp <= checkExp)
             {
@@ -134,7 +134,7 @@ public class BoardManager : MonoBehaviour
                     else { maxGaugeExp = minGaugeExp; }
                     difference = maxGaugeExp - minGaugeExp;
                     checkExpValue = nowExp - minGaugeExp; //経験値の値
-                    GaugeAction.GaugeFilAamout(checkExpValue, difference, addMeter);
+                    GaugeAction.GaugeFillAmount(checkExpValue, difference, addMeter);
                 }
             }
             count++;

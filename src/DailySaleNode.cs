@@ -74,10 +74,10 @@ public class DailySaleNode : MonoBehaviour
             {
                 level = 0;
             }
-            GaugeAction.GaugeFilAamout(mst.power + mst.risePower * level, 100f, powerGauge);
-            GaugeAction.GaugeFilAamout(mst.speed + mst.riseSpeed * level, 100f, speedGauge);
-            GaugeAction.GaugeFilAamout(mst.stamina + mst.riseStamina * level, 100f, staminaGauge);
-            GaugeAction.GaugeFilAamout(mst.control + mst.riseControl * level, 100f, controlGauge);
+            GaugeAction.GaugeFillAmount(mst.power + mst.risePower * level, 100f, powerGauge);
+            GaugeAction.GaugeFillAmount(mst.speed + mst.riseSpeed * level, 100f, speedGauge);
+            GaugeAction.GaugeFillAmount(mst.stamina + mst.riseStamina * level, 100f, staminaGauge);
+            GaugeAction.GaugeFillAmount(mst.control + mst.riseControl * level, 100f, controlGauge);
             racketStatusCheck.Initialize(itemId);
         }
         else

@@ -9,16 +9,16 @@ public static class GaugeAction
     /// <summary>
     /// ゲージを value / max の割合にする (0～1、max が 0 なら 0)
     /// </summary>
-    public static void GaugeFilAamout(float value, float max, Image gauge)
+    public static void GaugeFillAmount(float value, float max, Image gauge)
     {
         float percent;
-        GaugeFilAamout(value, max, gauge, out percent);
+        GaugeFillAmount(value, max, gauge, out percent);
     }
 
     /// <summary>
     /// ゲージを value / max の割合にし、その割合を返す
     /// </summary>
-    public static void GaugeFilAamout(float value, float max, Image gauge, out float percent)
+    public static void GaugeFillAmount(float value, float max, Image gauge, out float percent)
     {
         percent = max == 0f ? 0f : Mathf.Clamp(value / max, 0f, 1f);
         gauge.fillAmount = percent;

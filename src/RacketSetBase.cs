@@ -110,9 +110,9 @@ public class RacketSetBase : MonoBehaviour {
         this.stamina = racketMst.stamina + racketMst.riseStamina * statusLevel;
         this.control = racketMst.control +  racketMst.riseControl * statusLevel;
 
-        GaugeAction.GaugeFilAamout(this.power, maxStatus, this.powerMeter);
-        GaugeAction.GaugeFilAamout(this.speed, maxStatus, this.speedMeter);
-        GaugeAction.GaugeFilAamout(this.stamina, maxStatus, this.staminaMeter);
-        GaugeAction.GaugeFilAamout(this.control, maxStatus, this.controlMeter);
+        GaugeAction.GaugeFillAmount(this.power, maxStatus, this.powerMeter);
+        GaugeAction.GaugeFillAmount(this.speed, maxStatus, this.speedMeter);
+        GaugeAction.GaugeFillAmount(this.stamina, maxStatus, this.staminaMeter);
+        GaugeAction.GaugeFillAmount(this.control, maxStatus, this.controlMeter);
     }
 }

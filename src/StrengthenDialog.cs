@@ -249,10 +249,10 @@ public class StrengthenDialog : MonoBehaviour
         oldSpeed = racketMst.speed + (racketMst.riseSpeed * levelUpCount);
         oldStamina = racketMst.stamina + (racketMst.riseStamina * levelUpCount);
         oldControl = racketMst.control + (racketMst.riseControl * levelUpCount);
-        GaugeAction.GaugeFilAamout(oldPower, maxStatus, powerMeter);
-        GaugeAction.GaugeFilAamout(oldSpeed, maxStatus, speedMeter);
-        GaugeAction.GaugeFilAamout(oldStamina, maxStatus, staminaMeter);
-        GaugeAction.GaugeFilAamout(oldControl, maxStatus, controlMeter);
+        GaugeAction.GaugeFillAmount(oldPower, maxStatus, powerMeter);
+        GaugeAction.GaugeFillAmount(oldSpeed, maxStatus, speedMeter);
+        GaugeAction.GaugeFillAmount(oldStamina, maxStatus, staminaMeter);
+        GaugeAction.GaugeFillAmount(oldControl, maxStatus, controlMeter);
         GaugeAction.StatusText(oldPower, oldSpeed, oldStamina, oldControl, powerStatusText, speedStatusText, staminaStatusText, controlStatusText);
         // Width is read after the meters are set up, and the level-up coroutine uses it to turn a
         // fill fraction into a particle X position.
@@ -380,10 +380,10 @@ public class StrengthenDialog : MonoBehaviour
             newSpeed = oldSpeed + riseSpeed;
             newStamina = oldStamina + riseStamina;
             newControl = oldControl + riseControl;
-            GaugeAction.GaugeFilAamout(newPower, maxStatus, powerMeter, out powerPercent);
-            GaugeAction.GaugeFilAamout(newSpeed, maxStatus, speedMeter, out speedPercent);
-            GaugeAction.GaugeFilAamout(newStamina, maxStatus, staminaMeter, out staminaPercent);
-            GaugeAction.GaugeFilAamout(newControl, maxStatus, controlMeter, out controlPercent);
+            GaugeAction.GaugeFillAmount(newPower, maxStatus, powerMeter, out powerPercent);
+            GaugeAction.GaugeFillAmount(newSpeed, maxStatus, speedMeter, out speedPercent);
+            GaugeAction.GaugeFillAmount(newStamina, maxStatus, staminaMeter, out staminaPercent);
+            GaugeAction.GaugeFillAmount(newControl, maxStatus, controlMeter, out controlPercent);
             GaugeAction.StatusText(newPower, newSpeed, newStamina, newControl, powerStatusText, speedStatusText, staminaStatusText, controlStatusText);
             // パーティクルの座標に変換
             meterParticle[0].transform.localPosition = new Vector3(particleStartX + meterWigthSize * powerPercent, 0f, 0f);

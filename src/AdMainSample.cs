@@ -48,8 +48,8 @@ public class AdMainSample : AdEventBase
         // Spinner starts before LoadAd so a synchronous loaded or failed callback can clear it.
         _update = Loading;
         _adLauncher.LoadAd(this);
-        // CurrenrtAdView can be null when no view is chosen, so GetType() would throw here.
-        _temp = _adLauncher.CurrenrtAdView.GetType().Name + " : LoadAd" + "\n" + _temp;
+        // CurrentAdView can be null when no view is chosen, so GetType() would throw here.
+        _temp = _adLauncher.CurrentAdView.GetType().Name + " : LoadAd" + "\n" + _temp;
     }
 
     /// <summary>
@@ -58,7 +58,7 @@ public class AdMainSample : AdEventBase
     public void Show()
     {
         _adLauncher.ShowAd();
-        _temp = _adLauncher.CurrenrtAdView.GetType().Name + " : ShowAd" + "\n" + _temp;
+        _temp = _adLauncher.CurrentAdView.GetType().Name + " : ShowAd" + "\n" + _temp;
     }
 
     /// <summary>
@@ -77,37 +77,37 @@ public class AdMainSample : AdEventBase
         Debug.Log("########## OnAdLoaded");
         // Clearing _update stops the spinner on load success or failure.
         _update = null;
-        _temp = _adLauncher.CurrenrtAdView.GetType().Name + " : OnAdLoaded" + "\n" + _temp;
+        _temp = _adLauncher.CurrentAdView.GetType().Name + " : OnAdLoaded" + "\n" + _temp;
     }
 
     public override void OnAdFailedToLoad(params object[] args)
     {
         Debug.Log("########## OnAdFailedToLoad");
         _update = null;
-        _temp = _adLauncher.CurrenrtAdView.GetType().Name + " : OnAdFailedToLoad" + "\n" + _temp;
+        _temp = _adLauncher.CurrentAdView.GetType().Name + " : OnAdFailedToLoad" + "\n" + _temp;
     }
 
     public override void OnAdOpening(params object[] args)
     {
         Debug.Log("########## OnAdOpening");
-        _temp = _adLauncher.CurrenrtAdView.GetType().Name + " : OnAdOpening" + "\n" + _temp;
+        _temp = _adLauncher.CurrentAdView.GetType().Name + " : OnAdOpening" + "\n" + _temp;
     }
 
     public override void OnAdClosed(params object[] args)
     {
         Debug.Log("########## OnAdClosed");
-        _temp = _adLauncher.CurrenrtAdView.GetType().Name + " : OnAdClosed" + "\n" + _temp;
+        _temp = _adLauncher.CurrentAdView.GetType().Name + " : OnAdClosed" + "\n" + _temp;
     }
 
     public override void OnAdLeavingApplication(params object[] args)
     {
         Debug.Log("########## OnAdLeavingApplication");
-        _temp = _adLauncher.CurrenrtAdView.GetType().Name + " : OnAdLeavingApplication" + "\n" + _temp;
+        _temp = _adLauncher.CurrentAdView.GetType().Name + " : OnAdLeavingApplication" + "\n" + _temp;
     }
 
     public override void OnAdRewarded(params object[] args)
     {
         Debug.Log("########## OnAdRewarded");
-        _temp = _adLauncher.CurrenrtAdView.GetType().Name + " : OnAdRewarded" + "\n" + _temp;
+        _temp = _adLauncher.CurrentAdView.GetType().Name + " : OnAdRewarded" + "\n" + _temp;
     }
 }

@@ -51,7 +51,7 @@ namespace JALNEDOR.Ad
         /// <summary>
         /// 現在実行中の広告ビューを返します。
         /// </summary>
-        public AdViewBase CurrenrtAdView
+        public AdViewBase CurrentAdView
         {
             // The view is chosen lazily from AdManager.Judge for this spot and then cached; it
             // stays null while loading or after a failed load.
@@ -80,7 +80,7 @@ namespace JALNEDOR.Ad
             if (_onEnableOpen) {
                 // Auto-open loads when nothing is loaded yet (no view chosen counts as that) and
                 // shows when a load has finished; other states are left alone.
-                switch (CurrenrtAdView != null ? CurrenrtAdView.AdStatus : AdStatus.None) {
+                switch (CurrentAdView != null ? CurrentAdView.AdStatus : AdStatus.None) {
                     case AdStatus.None:
                     case AdStatus.FailedToLoad:
                         LoadAd(_adEventList.ToArray());
@@ -122,11 +122,11 @@ namespace JALNEDOR.Ad
                 return;
             }
             // LoadAd re-judges the spot each time, so the cached view can change between loads.
-            CurrenrtAdView = _adViewList[_adParameter.type];
-            if (CurrenrtAdView == null) {
+            CurrentAdView = _adViewList[_adParameter.type];
+            if (CurrentAdView == null) {
                 return;
             }
-            CurrenrtAdView.LoadAd(iAdEventList.ToArray());
+            CurrentAdView.LoadAd(iAdEventList.ToArray());
         }
 
         /// <summary>
@@ -140,8 +140,8 @@ namespace JALNEDOR.Ad
                 OnAdFailedToLoad();
                 return;
             }
-            if (CurrenrtAdView != null) {
-                CurrenrtAdView.ShowAd(iAdEventArray);
+            if (CurrentAdView != null) {
+                CurrentAdView.ShowAd(iAdEventArray);
             }
         }
 
@@ -154,8 +154,8 @@ namespace JALNEDOR.Ad
                 OnAdFailedToLoad();
                 return;
             }
-            if (CurrenrtAdView != null) {
-                CurrenrtAdView.CloseAd(iAdEventArray);
+            if (CurrentAdView != null) {
+                CurrentAdView.CloseAd(iAdEventArray);
             }
         }
 
@@ -166,7 +166,7 @@ namespace JALNEDOR.Ad
         public void HideAd()
         {
             // Only a banner view can be hidden; other view types are left as they are.
-            var bannerView = CurrenrtAdView as AdMobMediationBannerView;
+            var bannerView = CurrentAdView as AdMobMediationBannerView;
             if (bannerView != null) {
                 bannerView.HideAd();
             }

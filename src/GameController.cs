@@ -1038,7 +1038,7 @@ public class GameController : MonoBehaviour
             }
         }
         //勝敗演出の終了まで待機
-        yield return new WaitForAnimation(playEffect.GetMatchWonBay, 0);
+        yield return new WaitForAnimation(playEffect.GetMatchWonBy, 0);
 
         // History and the review prompt run in the callback passed to ResultSet.
         result.ResultSet(winNumber, maxGameCount, player2.cpuId, () => 

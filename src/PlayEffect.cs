@@ -61,7 +61,7 @@ public class PlayEffect : MonoBehaviour
     private IEnumerator gameStartEffeEnd;
     private IEnumerator racketHitEffeEnd;
     /// <summary>MatchWonBayアニメーション</summary>
-    public Animator GetMatchWonBay
+    public Animator GetMatchWonBy
     {
         get
         {

@@ -11,7 +11,7 @@ public class SceneChange
     {
         // FadeIn and FadeInAsync both go through SceneLoader.FirstScene with the same effect, so
         // the two overloads behave alike.
-        SceneLoader.FirstScene(sceneBuildIndex, (ISceneLoadEvent)CreateSceneChangeFadeInOut());
+        SceneLoader.FirstScene(sceneBuildIndex, CreateSceneChangeFadeInOut());
     }
     /// <summary>
     /// フェードイン
@@ -19,7 +19,7 @@ public class SceneChange
     /// <param name="sceneName"></param>
     public static void FadeIn(string sceneName)
     {
-        SceneLoader.FirstScene(sceneName, (ISceneLoadEvent)CreateSceneChangeFadeInOut());
+        SceneLoader.FirstScene(sceneName, CreateSceneChangeFadeInOut());
     }
 
     /// <summary>
@@ -28,7 +28,7 @@ public class SceneChange
     /// <param name="sceneBuildIndex"></param>
     public static void FadeInAsync(int sceneBuildIndex)
     {
-        SceneLoader.FirstScene(sceneBuildIndex, (ISceneLoadEvent)CreateSceneChangeFadeInOut());
+        SceneLoader.FirstScene(sceneBuildIndex, CreateSceneChangeFadeInOut());
     }
     /// <summary>
     /// フェードイン
@@ -36,7 +36,7 @@ public class SceneChange
     /// <param name="sceneName"></param>
     public static void FadeInAsync(string sceneName)
     {
-        SceneLoader.FirstScene(sceneName, (ISceneLoadEvent)CreateSceneChangeFadeInOut());
+        SceneLoader.FirstScene(sceneName, CreateSceneChangeFadeInOut());
     }
     /// <summary>
     /// フェードインフェードアウト
@@ -44,7 +44,7 @@ public class SceneChange
     /// <param name="sceneBuildIndex"></param>
     public static void FadeInOut(int sceneBuildIndex)
     {
-        SceneLoader.ChangeScene(sceneBuildIndex, (ISceneLoadEvent)CreateSceneChangeFadeInOut());
+        SceneLoader.ChangeScene(sceneBuildIndex, CreateSceneChangeFadeInOut());
     }
     /// <summary>
     /// フェードインフェードアウト
@@ -52,7 +52,7 @@ public class SceneChange
     /// <param name="sceneName"></param>
     public static void FadeInOut(string sceneName)
     {
-        SceneLoader.ChangeScene(sceneName, (ISceneLoadEvent)CreateSceneChangeFadeInOut());
+        SceneLoader.ChangeScene(sceneName, CreateSceneChangeFadeInOut());
     }
     /// <summary>
     /// フェードインフェードアウト
@@ -62,7 +62,7 @@ public class SceneChange
     {
         // The enum member's name is used as the scene name, so each SceneName member must match a
         // scene name exactly.
-        SceneLoader.ChangeScene(sceneName.ToString(), (ISceneLoadEvent)CreateSceneChangeFadeInOut());
+        SceneLoader.ChangeScene(sceneName.ToString(), CreateSceneChangeFadeInOut());
     }
     /// <summary>
     /// フェードインフェードアウト
@@ -70,7 +70,7 @@ public class SceneChange
     /// <param name="sceneBuildIndex"></param>
     public static void FadeInOutAsync(int sceneBuildIndex)
     {
-        SceneLoader.ChangeSceneAsync(sceneBuildIndex, (ISceneLoadEvent)CreateSceneChangeFadeInOut());
+        SceneLoader.ChangeSceneAsync(sceneBuildIndex, CreateSceneChangeFadeInOut());
     }
     /// <summary>
     /// フェードインフェードアウト
@@ -78,7 +78,7 @@ public class SceneChange
     /// <param name="sceneName"></param>
     public static void FadeInOutAsync(string sceneName)
     {
-        SceneLoader.ChangeSceneAsync(sceneName, (ISceneLoadEvent)CreateSceneChangeFadeInOut());
+        SceneLoader.ChangeSceneAsync(sceneName, CreateSceneChangeFadeInOut());
     }
 
     private static FadeInOut CreateSceneChangeFadeInOut()
@@ -100,7 +100,7 @@ public class SceneChange
     /// <param name="sceneBuildIndex"></param>
     public static void FadeCanvasGroup(int sceneBuildIndex)
     {
-        SceneLoader.ChangeScene(sceneBuildIndex, (ISceneLoadEvent)CreateSceneChangeFadeCanvasGroup());
+        SceneLoader.ChangeScene(sceneBuildIndex, CreateSceneChangeFadeCanvasGroup());
     }
     /// <summary>
     /// フェードキャンバスグループ
@@ -108,7 +108,7 @@ public class SceneChange
     /// <param name="sceneName"></param>
     public static void FadeCanvasGroup(string sceneName)
     {
-        SceneLoader.ChangeScene(sceneName, (ISceneLoadEvent)CreateSceneChangeFadeCanvasGroup());
+        SceneLoader.ChangeScene(sceneName, CreateSceneChangeFadeCanvasGroup());
     }
     /// <summary>
     /// フェードキャンバスグループ
@@ -116,7 +116,7 @@ public class SceneChange
     /// <param name="sceneBuildIndex"></param>
     public static void FadeCanvasGroupAsync(int sceneBuildIndex)
     {
-        SceneLoader.ChangeSceneAsync(sceneBuildIndex, (ISceneLoadEvent)CreateSceneChangeFadeCanvasGroup());
+        SceneLoader.ChangeSceneAsync(sceneBuildIndex, CreateSceneChangeFadeCanvasGroup());
     }
     /// <summary>
     /// フェードキャンバスグループ
@@ -124,7 +124,7 @@ public class SceneChange
     /// <param name="sceneName"></param>
     public static void FadeCanvasGroupAsync(string sceneName)
     {
-        SceneLoader.ChangeSceneAsync(sceneName, (ISceneLoadEvent)CreateSceneChangeFadeCanvasGroup());
+        SceneLoader.ChangeSceneAsync(sceneName, CreateSceneChangeFadeCanvasGroup());
     }
 
     private static FadeCanvasGroup CreateSceneChangeFadeCanvasGroup()

@@ -12,7 +12,7 @@ public class CoinShop : ItemShopBase {
 		// CoinProductId.
 		this.billingProductId = (CoinShopManager.CoinProductId)index;
 
-		if ((int)Language.NowLanguage == (int)Language.LANGUAGE.Japanese) {
+		if (Language.NowLanguage == Language.LANGUAGE.Japanese) {
 			// Prices are in diamonds, so no currency sign is set; these strings must be set before
 			// base.Initialize builds the texts.
 			this.priceString = string.Empty;

@@ -12,7 +12,7 @@ public class PurchaseShop : ItemShopBase {
 		// BillingProductId order.
 		this.billingProductId = (PurchaseShopManager.BillingProductId)index;
 
-		if ((int)Language.NowLanguage == (int)Language.LANGUAGE.Japanese) {
+		if (Language.NowLanguage == Language.LANGUAGE.Japanese) {
 			// Both languages use the yen sign, so prices show in yen in English too.
 			this.priceString = "￥";
 			this.bonusString = " 個\nお得!";

@@ -654,13 +654,13 @@ public class GameController : MonoBehaviour
         if (hitIsPlayer1 && scoreManager.GetPlayer1Score % 2 == 0 ||
             !hitIsPlayer1 && scoreManager.GetPlayer2Score % 2 != 0)
         {
-            servePos.x += defaultSideMaxPos / 2f; ;
+            servePos.x += defaultSideMaxPos / 2f;
             if (hitIsPlayer1)
                 serveIsRight = true;
         }
         else
         {
-            servePos.x -= defaultSideMaxPos / 2f; ;
+            servePos.x -= defaultSideMaxPos / 2f;
             if (!hitIsPlayer1)
                 serveIsRight = true;
         }
@@ -668,7 +668,6 @@ public class GameController : MonoBehaviour
         // A new serve replaces one still waiting, so two serve coroutines never run together.
         if (serveSetAction != null) 
             StopCoroutine(serveSetAction);
-        serveSetAction = null;
         serveSetAction = ServeSetAction(nextServeIsPlayer1,
             servePos, serveIsRight, gameChange, waitSkip);
         StartCoroutine(serveSetAction);
@@ -977,7 +976,7 @@ public class GameController : MonoBehaviour
     //落下位置からどの端が近いか検索
     public float GetNearOutDifference(Vector3 dropPos)
     {
-        float maxLength = 0;   //最大の横ライン位置
+        float sideLength = 0;   //集計結果の横ライン距離
         float sideMaxLine = 0; //落下位置から一番近い横ライン
 
         if (dropPos.x >= 0)
@@ -985,8 +984,7 @@ public class GameController : MonoBehaviour
         else
             sideMaxLine = -sideMaxPos + fallAreaCenter.x;
 
-        float resultLength = 0; //集計結果の横ライン距離
-        float lengthResult = 0; //集計結果の奥ライン距離
+        float backLength = 0; //集計結果の奥ライン距離
 
         float backMaxLine = 0; //落下位置から一番近い奥ライン
 
@@ -996,15 +994,15 @@ public class GameController : MonoBehaviour
             backMaxLine = -backMaxPos + fallAreaCenter.z;
 
         // Both distances are absolute, and the smaller of the two is returned.
-        maxLength = Mathf.Abs(sideMaxLine - dropPos.x);
-        resultLength = Mathf.Abs(backMaxLine - dropPos.z);
+        sideLength = Mathf.Abs(sideMaxLine - dropPos.x);
+        backLength = Mathf.Abs(backMaxLine - dropPos.z);
 
-        if(maxLength < resultLength)
+        if(sideLength < backLength)
         {
-            return maxLength;
+            return sideLength;
         }
 
-        return resultLength;
+        return backLength;
     }
 
     //バトル終了

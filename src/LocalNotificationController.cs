@@ -106,16 +106,6 @@ public class LocalNotificationController : MonoBehaviour
             new NotificationMaster(Use2, Time2, Title2JP, Title2EN, Message2JP, Message2EN),
         };
 
-        string appTitle = AppTitleJP;
-        if (Language.NowLanguage == Language.LANGUAGE.Japanese)
-        {
-            appTitle = AppTitleJP;
-        }
-        else
-        {
-            appTitle = AppTitleEN;
-        }
-
         int badge = 0;
 
         for (int i = 0; i < masters.Length; i++)
@@ -200,7 +190,7 @@ public class LocalNotificationController : MonoBehaviour
     {
         if (!GameController.IsDebug)
         {
-            // Check is never set true in the shown code, so the real timers apply.
+            // Check is never set true, so the real timers apply.
             check = false;
         }
 

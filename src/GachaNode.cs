@@ -50,11 +50,9 @@ public class GachaNode : MonoBehaviour
         // index.
         gachaMst = MstData.GachaMsts[MstData.GachaMstNumberFromId(this.gachaId)];
 
-        string gachaName = gachaMst.gachaNameJp;
         string gachaGuideText = gachaMst.gachaGuideJp;
         if (Language.NowLanguage == Language.LANGUAGE.English)
         {
-            gachaName = gachaMst.gachaNameEn;
             gachaGuideText = gachaMst.gachaGuideEn;
         }
         gachaGuide.text = gachaGuideText;

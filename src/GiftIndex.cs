@@ -25,12 +25,6 @@ public class GiftIndex : MonoBehaviour {
     private Present present = new Present();
 
     void Start () {
-        Text buttonLabel = null; ;
-        if (getButton != null)
-        {
-            buttonLabel = getButton.GetComponentInChildren<Text>();
-        }
-
         IconCheck();
     }
 
